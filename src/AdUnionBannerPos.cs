@@ -1,0 +1,15 @@
+/// <summary>
+/// Banner anchor codes passed through to the Android side. Their values follow a 3x3 grid read row
+/// by row, from 0 to 8.
+/// </summary>
+public class AdUnionBannerPos {
+    public const int POS_LEFT_TOP = 0;
+    public const int POS_MID_TOP = 1;
+    public const int POS_RIGHT_TOP = 2;
+    public const int POS_LEFT_MID = 3;
+    public const int POS_MID_MID = 4;
+    public const int POS_MID_RIGHT = 5;
+    public const int POS_LEFT_BOTTOM = 6;
+    public const int POS_MID_BOTTOM = 7;
+    public const int POS_RIGHT_BOTTOM = 8;
+}
