@@ -71,7 +71,7 @@ public class FxPlayer : MonoBehaviour {
 	/// Does nothing when FX are turned off. An unknown key throws, because it uses a direct index
 	/// and not TryGetValue.
 	/// </summary>
-	public void playFX(int key,bool isLoop) {
+	public void playFX(int key,bool isLoop = false) {
 		if(this._stateGame.getFx()){
 			AudioClip clip = this.m_listFx[key];
 			// Only one looping sound can play at a time. Starting a new loop replaces the clip

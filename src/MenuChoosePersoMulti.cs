@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using System.Net.Sockets;
-using System.Diagnostics;
 
 using UnityEngine;
 

@@ -1381,7 +1381,7 @@ public class Player : MonoBehaviour
         // or OnCollisionEnter.
         if (EnumTagObject.isItem(layerObj) == false &&
             EnumTagObject.isRessort(layerObj) == false &&
-            layerObj != EnumTagObject.monster)
+            layerObj != EnumTagObject.LAYER_ENEMY)
         {
             // Only the first contact point is examined: both branches return. A normal whose dot
             // with up exceeds 0.3 (surface tilted less than about 72°) counts as floor.
@@ -1426,7 +1426,7 @@ public class Player : MonoBehaviour
             {
                 if (EnumTagObject.isBananeNormal(layerObj))
                 {
-                    if (layerObj == EnumTagObject.banane_1)
+                    if (layerObj == EnumTagObject.LAYER_BANANE_A)
                     {
                         m_nbBanane++;
                         if (_achievmentLvl != null && has2Joueur == false)
@@ -1434,7 +1434,7 @@ public class Player : MonoBehaviour
                             _achievmentLvl.GrapBananaz(1);
                         }
                     }
-                    else if (layerObj == EnumTagObject.banane_2)
+                    else if (layerObj == EnumTagObject.LAYER_BANANE_B)
                     {
                         m_nbBanane += 2;
                         if (_achievmentLvl != null && has2Joueur == false)
@@ -1442,7 +1442,7 @@ public class Player : MonoBehaviour
                             _achievmentLvl.GrapBananaz(2);
                         }
                     }
-                    else if (layerObj == EnumTagObject.banane_3)
+                    else if (layerObj == EnumTagObject.LAYER_BANANE_C)
                     {
                         m_nbBanane += 3;
                         if (_achievmentLvl != null && has2Joueur == false)
@@ -1460,7 +1460,7 @@ public class Player : MonoBehaviour
                 }
                 else if (EnumTagObject.isBananeSuper(layerObj))
                 {
-                    if (layerObj == EnumTagObject.bananeplateau_1)
+                    if (layerObj == EnumTagObject.LAYER_SUPER_BANANE_A)
                     {
                         m_nbBanane += 5;
                         if (_achievmentLvl != null && has2Joueur == false)
@@ -1468,7 +1468,7 @@ public class Player : MonoBehaviour
                             _achievmentLvl.GrapBananaz(5);
                         }
                     }
-                    else if (layerObj == EnumTagObject.bananeplateau_2)
+                    else if (layerObj == EnumTagObject.LAYER_SUPER_BANANE_B)
                     {
                         m_nbBanane += 10;
                         if (_achievmentLvl != null && has2Joueur == false)
@@ -1476,7 +1476,7 @@ public class Player : MonoBehaviour
                             _achievmentLvl.GrapBananaz(10);
                         }
                     }
-                    else if (layerObj == EnumTagObject.bananeplateau_3)
+                    else if (layerObj == EnumTagObject.LAYER_SUPER_BANANE_C)
                     {
                         m_nbBanane += 15;
                         if (_achievmentLvl != null && has2Joueur == false)
@@ -1501,17 +1501,17 @@ public class Player : MonoBehaviour
                 // Collision ITEM
                 if (EnumTagObject.isStar(layerObj))
                 {
-                    if (layerObj == EnumTagObject.star_A)
+                    if (layerObj == EnumTagObject.LAYER_STAR_A)
                     {
                         m_bonus += BonusItem.item_3_A;
                         stateStar = 1;
                     }
-                    else if (layerObj == EnumTagObject.star_B)
+                    else if (layerObj == EnumTagObject.LAYER_STAR_B)
                     {
                         m_bonus += BonusItem.item_3_B;
                         stateStar = 2;
                     }
-                    else if (layerObj == EnumTagObject.star_C)
+                    else if (layerObj == EnumTagObject.LAYER_STAR_C)
                     {
                         m_bonus += BonusItem.item_3_C;
                         stateStar = 3;
@@ -1539,17 +1539,17 @@ public class Player : MonoBehaviour
                 }
                 else if (EnumTagObject.isMagnet(layerObj))
                 {
-                    if (layerObj == EnumTagObject.magnet_A)
+                    if (layerObj == EnumTagObject.LAYER_MAGNET_A)
                     {
                         m_bonus += BonusItem.item_4_A;
                         stateMagnet = 1;
                     }
-                    else if (layerObj == EnumTagObject.magnet_B)
+                    else if (layerObj == EnumTagObject.LAYER_MAGNET_B)
                     {
                         m_bonus += BonusItem.item_4_B;
                         stateMagnet = 2;
                     }
-                    else if (layerObj == EnumTagObject.magnet_C)
+                    else if (layerObj == EnumTagObject.LAYER_MAGNET_C)
                     {
                         m_bonus += BonusItem.item_4_C;
                         stateMagnet = 3;
@@ -1569,17 +1569,17 @@ public class Player : MonoBehaviour
                 }
                 else if (EnumTagObject.isDeltaplane(layerObj))
                 {
-                    if (layerObj == EnumTagObject.deltaplane_A)
+                    if (layerObj == EnumTagObject.LAYER_DELTAPLANE_A)
                     {
                         m_bonus += BonusItem.item_5_A;
                         stateDeltaplane = 1;
                     }
-                    else if (layerObj == EnumTagObject.deltaplane_B)
+                    else if (layerObj == EnumTagObject.LAYER_DELTAPLANE_B)
                     {
                         m_bonus += BonusItem.item_5_B;
                         stateDeltaplane = 2;
                     }
-                    else if (layerObj == EnumTagObject.deltaplane_C)
+                    else if (layerObj == EnumTagObject.LAYER_DELTAPLANE_C)
                     {
                         m_bonus += BonusItem.item_5_C;
                         stateDeltaplane = 3;
@@ -1615,7 +1615,7 @@ public class Player : MonoBehaviour
                 tempGravityMonte = gravityMonte;
                 tempGravityDescente = gravityDescente;
 
-                if (layerObj == EnumTagObject.ressortA)
+                if (layerObj == EnumTagObject.LAYER_RESSORT_A)
                 {
                     speedY = forceRessortA;
                     m_fxMgr.playFX(FxPlayer.RESSORT_AB, false);
@@ -1626,7 +1626,7 @@ public class Player : MonoBehaviour
                     collisionnable = false;
                     frameCollisionnable = 0;
                 }
-                else if (layerObj == EnumTagObject.ressortB)
+                else if (layerObj == EnumTagObject.LAYER_RESSORT_B)
                 {
                     speedY = forceRessortB;
                     m_fxMgr.playFX(FxPlayer.RESSORT_AB, false);
@@ -1637,7 +1637,7 @@ public class Player : MonoBehaviour
                     collisionnable = false;
                     frameCollisionnable = 0;
                 }
-                else if (layerObj == EnumTagObject.ressortC)
+                else if (layerObj == EnumTagObject.LAYER_RESSORT_C)
                 {
                     speedY = forceRessortC;
                     m_fxMgr.playFX(FxPlayer.RESSORT_C, false);
@@ -1677,7 +1677,7 @@ public class Player : MonoBehaviour
             // Monsters use a height test rather than the contact normal when not attacking. A
             // stomp counts when the player is more than 0.8 above the monster's origin. While
             // attacking, a contact normal above 0.3 is used instead.
-            if (layerObj == EnumTagObject.monster)
+            if (layerObj == EnumTagObject.LAYER_ENEMY)
             { // on ajoute case monstre car pointDirection ne renvoi pas les bonnes valeurs à partir d'une certaine hauteur
                 if ((isAttacking == false && myTransform.position.y > objToMoveTransform.position.y + 0.8f) || (isAttacking == true && pointDirection > 0.3f))
                 {
@@ -1729,7 +1729,7 @@ public class Player : MonoBehaviour
             if (pointDirection > 0.2f)
             {
 
-                if (layerObj == EnumTagObject.lame)
+                if (layerObj == EnumTagObject.LAYER_STONE_LVL_4)
                 {
                     // A blade that carries its own rigidbody has its animation on the parent, so
                     // the parent is the object that gets played.
@@ -1755,7 +1755,7 @@ public class Player : MonoBehaviour
                 }
                 return;
             }
-            else if (objToMove.layer == EnumTagObject.monster)
+            else if (objToMove.layer == EnumTagObject.LAYER_ENEMY)
             { // collision par skate
                 // A side hit by a monster that is already behind the player in z is ignored.
                 if (myTransform.position.z > objToMoveTransform.position.z)

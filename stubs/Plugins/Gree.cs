@@ -1,0 +1,71 @@
+// Stand-in for the GREE platform plugin (namespace Gree: Authorizer, User, Score, Dashboard).
+// Sign-in is refused: Login calls its failure callback, and scores reported without a signed-in
+// user fail. Only a test may let a login through, with Gree.Authorizer.TestAcceptLogin.
+// Callbacks run at once, during the call.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Gree
+{
+	public class User
+	{
+		public string id;
+	}
+
+	public static class Authorizer
+	{
+		static string acceptedUserId;	// set by a test: Login signs in as this user
+		internal static User signedIn;
+
+		public static void Login(Action<User> onSuccess, Action<string> onFailure)
+		{
+			if (acceptedUserId == null)
+			{
+				if (onFailure != null) onFailure("login refused");
+				return;
+			}
+			signedIn = new User { id = acceptedUserId };
+			if (onSuccess != null) onSuccess(signedIn);
+		}
+
+		/// <summary>For tests only: from now on Login signs in as userId; null refuses again and
+		/// signs out.</summary>
+		public static void TestAcceptLogin(string userId)
+		{
+			acceptedUserId = userId;
+			if (userId == null) signedIn = null;
+		}
+	}
+
+	public class Score
+	{
+		readonly string leaderboardId;
+		readonly int score;
+
+		public Score(string leaderboardId, int score)
+		{
+			this.leaderboardId = leaderboardId;
+			this.score = score;
+		}
+
+		/// <summary>Succeeds only with a signed-in user.</summary>
+		public void ReportScore(Action<bool> callback)
+		{
+			if (callback != null) callback(Authorizer.signedIn != null);
+		}
+	}
+
+	public static class Dashboard
+	{
+		/// <summary>Prints that the dashboard opened, with its parameters in key order.</summary>
+		public static void Launch(Hashtable parameters)
+		{
+			var pairs = new List<string>();
+			foreach (DictionaryEntry e in parameters) pairs.Add(e.Key + "=" + e.Value);
+			pairs.Sort(StringComparer.Ordinal);
+			Engine.Print("[gree] dashboard " + string.Join(" ", pairs.ToArray()));
+		}
+	}
+}
