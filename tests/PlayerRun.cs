@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 
 /// <summary>Runs the Player as its own process, as a person would, and returns what it printed.</summary>
@@ -12,6 +13,16 @@ public static class PlayerRun
 		Directory.CreateDirectory(dir);
 		return dir;
 	}
+
+	/// <summary>The screens printed by the `screen` commands, in order: one string each.</summary>
+	public static string[] Screens(string output)
+	{
+		return output.Split(new[] { "[screen] " }, StringSplitOptions.None).Skip(1)
+			.Select(s => s.Substring(0, s.IndexOf("[end screen]", StringComparison.Ordinal))).ToArray();
+	}
+
+	/// <summary>Commands that skip the splash and the intro and wait on the main menu.</summary>
+	public const string ToMenu = "wait 0.2\nclick 480 320\nwait 0.2\nclick 480 320\nwait 0.5\n";
 
 	public static string Run(string commands, string dataDir = null, string extraArgs = "")
 	{

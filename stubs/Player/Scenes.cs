@@ -16,6 +16,7 @@ public static class Scenes
 
 	public static void Register()
 	{
+		Engine.scenes["sceneMenu"] = () => Make("GameObjectMenu", null, typeof(Menu), typeof(DisplayAd));
 		Engine.prefabs["UIHolder"] = () =>
 		{
 			GameObject holder = Make("UIHolder", null);

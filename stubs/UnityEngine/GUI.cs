@@ -155,7 +155,7 @@ namespace UnityEngine
 			if (Repainting)
 			{
 				string what = content.image != null ? Name(content.image) : content.text;
-				Record("button", what, r);
+				if (!string.IsNullOrEmpty(what)) Record("button", what, r);
 				return false;
 			}
 			if (e.type == EventType.MouseUp && r.Contains(e.mousePosition)) { e.Use(); return true; }
