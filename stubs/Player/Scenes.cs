@@ -3,8 +3,13 @@
 using System;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
+	// Each part of the game registers its scenes and prefabs in its own file.
+	static partial void RegisterMenus();
+	static partial void RegisterLevels();
+	static partial void RegisterPad();
+
 	/// <summary>Makes a game object with the given components, under a parent if one is given.</summary>
 	public static GameObject Make(string name, Transform parent, params Type[] components)
 	{
@@ -24,6 +29,9 @@ public static class Scenes
 			Make("GameObject - textFront", holder.transform, typeof(UIToolkit));
 			return holder;
 		};
+		RegisterMenus();
+		RegisterLevels();
+		RegisterPad();
 	}
 
 	/// <summary>The boot scene: the persistent objects the game looks up by name.</summary>
