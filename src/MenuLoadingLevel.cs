@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Loading screen on the persistent GameObjectLoading. StateGame enables it and calls loadLevel:
-/// on its next Update it loads the level scene StateGame is on (after sceneLoadingMenu on a
-/// restart), and it covers the screen until DataLevel shows the level's first zone.
+/// at the end of the frame (LateUpdate) it loads the level scene StateGame is on (after
+/// sceneLoadingMenu on a restart), and it covers the screen until DataLevel shows the level's first zone.
 /// </summary>
 public class MenuLoadingLevel : MonoBehaviour
 {
@@ -20,7 +20,8 @@ public class MenuLoadingLevel : MonoBehaviour
 		rectBlack = TextureMgr.Instance.getTexture("LOW/Textures/rect");
 	}
 	
-	void Update()
+	// LateUpdate, so a level asking for the next one in its Update is not asked again after the load.
+	void LateUpdate()
 	{
 		if(levelToLoad)
 		{

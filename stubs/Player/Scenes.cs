@@ -24,7 +24,7 @@ public static partial class Scenes
 		Engine.scenes["sceneMenu"] = () => Make("GameObjectMenu", null, typeof(Menu), typeof(DisplayAd));
 		Engine.prefabs["UIHolder"] = () =>
 		{
-			GameObject holder = Make("UIHolder", null);
+			GameObject holder = Make("UIHolder", null, typeof(GameObjectSurvive));
 			Make("GameObject - textBack", holder.transform, typeof(UIToolkit));
 			Make("GameObject - textFront", holder.transform, typeof(UIToolkit));
 			return holder;
