@@ -49,7 +49,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour, IEnumerable
 	{
-		readonly List<AnimationState> states = new List<AnimationState>();
+		List<AnimationState> states = new List<AnimationState>();
+		internal void CopyStates() { states = states.Select(s => new AnimationState { name = s.name, clip = s.clip, time = s.time, speed = s.speed, enabled = s.enabled }).ToList(); }
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public bool isPlaying { get { return states.Any(s => s.enabled); } }

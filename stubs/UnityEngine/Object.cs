@@ -213,7 +213,27 @@ namespace UnityEngine
 	{
 		internal GameObject go;
 		internal bool awoken, started;
-		internal Component Clone() { return (Component)MemberwiseClone(); }
+		internal Component Clone()
+		{
+			var copy = (Component)MemberwiseClone();
+			// As Unity's Instantiate, a script's copy gets only the fields Unity serializes (public
+			// ones); its other fields start from a new instance's values, and lists are not shared.
+			if (this is MonoBehaviour)
+			{
+				object fresh = Activator.CreateInstance(GetType(), true);
+				for (Type t = GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						object v = f.GetValue(this);
+						if (!f.IsPublic || f.IsInitOnly || f.IsNotSerialized) f.SetValue(copy, f.GetValue(fresh));
+						else if (v != null && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
+							f.SetValue(copy, Activator.CreateInstance(f.FieldType, v));
+					}
+			}
+			var anim = copy as Animation;
+			if (anim != null) anim.CopyStates();
+			return copy;
+		}
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
