@@ -6,8 +6,13 @@ using UnityEngine;
 
 public static partial class Scenes
 {
+	/// <summary>The attack sensor's layer: in the project's collision matrix it meets enemies only.</summary>
+	const int AttackLayer = 30;
+
 	static partial void RegisterLevels()
 	{
+		for (int layer = 0; layer < 32; layer++)
+			if (layer != EnumTagObject.LAYER_ENEMY) Physics.IgnoreLayerCollision(AttackLayer, layer);
 		Engine.scenes["sceneLoadingMenu"] = () => { };
 		Type[] scripts = { typeof(ScriptLevel0), typeof(ScriptLevel1), typeof(ScriptLevel2), typeof(ScriptLevel3) };
 		for (int n = 0; n < 4; n++)
@@ -79,7 +84,7 @@ public static partial class Scenes
 			t.Find("CollisionAimant").GetComponent<BoxCollider>().enabled = false;
 			Box("CollisionLeft", t, new Vector3(-0.6f, 0.7f, 0), new Vector3(0.3f, 0.8f, 0.6f), true, 0).AddComponent<CollisionSide>();
 			Box("CollisionRight", t, new Vector3(0.6f, 0.7f, 0), new Vector3(0.3f, 0.8f, 0.6f), true, 0).AddComponent<CollisionSide>();
-			Box("CollisionAttack", t, new Vector3(0, 0.6f, 0.5f), new Vector3(1.6f, 1.2f, 1.2f), true, 0).AddComponent<CollisionAttack>()._scriptPlayer = player;
+			Box("CollisionAttack", t, new Vector3(0, 0.6f, 0.5f), new Vector3(1.6f, 1.2f, 1.2f), true, AttackLayer).AddComponent<CollisionAttack>()._scriptPlayer = player;
 			GameObject traverse = Box("CollisionPlateFormeTraverse", t, new Vector3(0, 1.6f, 0), new Vector3(0.8f, 1f, 0.8f), true, 0);
 			traverse.AddComponent<CollisionPlateFormeTraverse>();
 			traverse.GetComponent<BoxCollider>().enabled = false;

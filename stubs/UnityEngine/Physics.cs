@@ -84,6 +84,11 @@ namespace UnityEngine
 		static HashSet<long> triggering = new HashSet<long>();
 		static readonly Dictionary<long, KeyValuePair<Collider, Collider>> pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 
+		// The project's layer collision matrix (set in the editor; here by the host).
+		static readonly bool[,] ignored = new bool[32, 32];
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
+		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored[layer1, layer2]; }
+
 		static bool Live(Collider c) { return c.enabled && !c.destroyed && c.gameObject.activeInHierarchy; }
 		static long Key(Collider a, Collider b) { return (long)a.GetHashCode() << 32 | (uint)b.GetHashCode(); }
 
@@ -105,7 +110,7 @@ namespace UnityEngine
 				{
 					foreach (Collider other in all)
 					{
-						if (other.attachedRigidbody == rb || !Live(mine) || !Live(other)) continue;
+						if (other.attachedRigidbody == rb || !Live(mine) || !Live(other) || ignored[mine.gameObject.layer, other.gameObject.layer]) continue;
 						Vector3 amin, amax, bmin, bmax;
 						if (!mine.Bounds(out amin, out amax) || !other.Bounds(out bmin, out bmax)) continue;
 						if (amax.x <= bmin.x || bmax.x <= amin.x || amax.y <= bmin.y || bmax.y <= amin.y || amax.z <= bmin.z || bmax.z <= amin.z)
