@@ -1,0 +1,225 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Profiles written and read back by the game's own DataPlayer code.</summary>
+public static class Profiles
+{
+	static readonly object gate = new object();
+	static string tutoToDo, tutoDone;
+
+	/// <summary>A new data folder whose profile owns one item and has (or has not) done the tutorial.</summary>
+	public static string NewDataDir(bool tutorialDone)
+	{
+		lock (gate)
+		{
+			if (tutoToDo == null)
+			{
+				tutoToDo = PlayerRun.NewDataDir();
+				tutoDone = PlayerRun.NewDataDir();
+				Application.persistentDataPath = tutoToDo;
+				Engine.BuildScene("boot", Scenes.Boot);
+				DataPlayer.Instance.setItemBougth(true, ItemMgr.BANANE_1_B);
+				DataPlayer.Instance.incrBanane(0);
+				Application.persistentDataPath = tutoDone;
+				DataPlayer.Instance.tutoDone();
+				DataPlayer.Instance.incrBanane(0);
+			}
+			string dir = PlayerRun.NewDataDir();
+			File.Copy(Path.Combine(tutorialDone ? tutoDone : tutoToDo, "profil.xml"), Path.Combine(dir, "profil.xml"));
+			return dir;
+		}
+	}
+
+	/// <summary>What a saved profile holds, read by DataPlayer in an application domain of its own.</summary>
+	public static string Read(string dataDir)
+	{
+		AppDomain domain = AppDomain.CreateDomain("profile", null, AppDomain.CurrentDomain.SetupInformation);
+		try
+		{
+			var reader = (Reader)domain.CreateInstanceAndUnwrap(typeof(Reader).Assembly.FullName, typeof(Reader).FullName);
+			return reader.Read(dataDir);
+		}
+		finally { AppDomain.Unload(domain); }
+	}
+
+	public class Reader : MarshalByRefObject
+	{
+		public string Read(string dataDir)
+		{
+			Application.persistentDataPath = dataDir;
+			new GameObject("GameObjectStateGame");
+			DataPlayer data = DataPlayer.Instance;
+			LstAchievmentLvlBase level1 = AchievmentMgr.Instance.getLstAchievmentLvl1();
+			string done = string.Join(",", Enumerable.Range(0, level1.getNbAchievment()).Where(level1.getIsDone).Select(level1.getTitleAch));
+			return "bananaz=" + data.getNbBanane() + " best1=" + data.getBestScoreLvl1() + " tuto=" + data.getTutoIsDone() + " done=" + done;
+		}
+	}
+}
+
+public class LevelTests
+{
+	// Play on the main menu with a profile that has not done the tutorial; the tutorial, played
+	// without a touch, ends and hands over to level 1 at 65.2 s (seed 1). After this, t0 is the
+	// start of level 1.
+	const string ToTutorial = PlayerRun.ToMenu + "click 800 580\n";
+	const string ToLevel1 = ToTutorial + "wait 64.2\n";
+
+	static string Run(string commands, string dataDir = null)
+	{
+		return PlayerRun.Run(commands, dataDir ?? Profiles.NewDataDir(false));
+	}
+
+	/// <summary>The value of the HUD text at the given position (distance x,147; score x,20; bananas 9,77; lives 11,566).
+	/// The score counts the distance when it last changed, so it may lag the distance shown by one metre.</summary>
+	static int Hud(string screen, string at)
+	{
+		Match m = Regex.Match(screen, "uitext \"(\\d+)\" \\(" + at + " ");
+		Assert.True(m.Success, "no HUD text at " + at + " in:\n" + screen);
+		return int.Parse(m.Groups[1].Value);
+	}
+	static int Distance(string s) { return Hud(s, "\\d+,147"); }
+	static int Score(string s) { return Hud(s, "\\d+,20"); }
+	static int Bananas(string s) { return Hud(s, "9,77"); }
+	static int Lives(string s) { return Hud(s, "11,566"); }
+
+	[Fact]
+	public void LevelRunsWithItsHudZonesSpeedStepAnd2DZones()
+	{
+		string output = Run(ToLevel1 + "wait 1\nscreen\nwait 1\nscreen\nwait 44");
+		string[] screens = PlayerRun.Screens(output);
+		Assert.Contains("[scene] sceneLevel1", output);
+		foreach (string hud in new[] { "uitext \"Distance\"", "uitext \"Score\"", "sprite \"HUD_Life.png\"", "sprite \"HUD_Banane.png\"", "sprite \"Boutton_Pause.png\"" })
+			Assert.Contains(hud, screens[0]);
+		Assert.InRange(Distance(screens[1]) - Distance(screens[0]), 5, 11);
+		Assert.True(Score(screens[1]) > Score(screens[0]) && Bananas(screens[0]) > 0 && Lives(screens[0]) == 1);
+		// zones 48-50 lead into 2D (its sound, the super enemy) and 51 back to 3D; the second 51 steps the speed up
+		string level = output.Substring(output.IndexOf("[scene] sceneLevel1"));
+		Assert.Matches("Fx_SuperEnemy[\\s\\S]*FX_Transition3D-2D[\\s\\S]*FX_Transition2D-3D[\\s\\S]*FX_SpeedingUp", level);
+		Assert.DoesNotContain("Exception", output);
+	}
+
+	[Fact]
+	public void ControlsJumpHigherWhenHeldAttackAndMoveOnBothTouchAndKeys()
+	{
+		// a tap on the right half jumps under the high bananas; held, the jump reaches them
+		string tap = Run(ToLevel1 + "wait 1.1\npress 800 300\nwait 0.05\nrelease\nwait 1\nscreen");
+		string held = Run(ToLevel1 + "wait 1.1\npress 800 300\nwait 0.4\nrelease\nwait 1\nscreen");
+		Assert.Contains("[sound] play FX_Jump_1", tap.Substring(tap.IndexOf("sceneLevel1")));
+		Assert.Equal(3, Bananas(PlayerRun.Screens(held)[0]) - Bananas(PlayerRun.Screens(tap)[0]));
+
+		// tilt left takes the star lane; with the star a second touch in the air is a double jump
+		// (the code plays FX_Jump_2 for the first of the two and FX_Jump_1 for the second)
+		string twoTouches = "wait 0.6\npress 800 300\nwait 0.05\nrelease\nwait 0.1\npress 800 300\nwait 0.05\nrelease\nwait 0.5";
+		string star = Run(ToLevel1 + "tilt -1\nwait 0.34\ntilt 0\n" + twoTouches);
+		Assert.Matches("FX_Star[\\s\\S]*FX_Jump_2[\\s\\S]*FX_Jump_1", star);
+		string noStar = Run(ToLevel1 + "wait 0.34\n" + twoTouches);
+		Assert.Single(Regex.Matches(noStar.Substring(noStar.IndexOf("sceneLevel1")), "FX_Jump_"));
+
+		// a touch on the left half attacks; on a keyboard, B attacks and Space jumps
+		Assert.Contains("[sound] play FX_Attack_Juky", Run(ToLevel1 + "wait 1\nclick 200 300\nwait 0.2"));
+		string keys = Run(ToLevel1 + "wait 1\nkey B\nwait 1.2\nkey Space\nwait 0.5");
+		Assert.Matches("FX_Attack_Juky[\\s\\S]*FX_Jump_1", keys.Substring(keys.IndexOf("sceneLevel1")));
+	}
+
+	[Fact]
+	public void PickupsCountScoreAndShowTheirIconForTheirTime()
+	{
+		// the left lane of the first zone: star, magnet, hang-glider; bananas on the way
+		string output = Run(ToLevel1 + "wait 0.1\ntilt -1\nwait 0.34\ntilt 0\nwait 0.8\nscreen\nwait 4\nscreen\nwait 5\nscreen");
+		string[] s = PlayerRun.Screens(output);
+		Assert.Matches("FX_Star[\\s\\S]*FX_Magnet[\\s\\S]*FX_Deltaplane", output);
+		Assert.Contains("sprite \"HUD_Star.png\"", s[0]);
+		Assert.DoesNotContain("HUD_Star.png", s[1]);
+		Assert.DoesNotContain("HUD_Deltaplane.png", s[2]);
+		Assert.True(Bananas(s[2]) > Bananas(s[0]), "the magnet draws bananas in");
+		// the middle lane: bananas A, B (bought: 2), C (not bought: counts as A) and a super banana (5)
+		string middle = PlayerRun.Screens(Run(ToLevel1 + "wait 1\nscreen"))[0];
+		Assert.Equal(3 + 2 + 1 + 5, Bananas(middle));
+		Assert.InRange(Score(middle) - Distance(middle) * 10 - Bananas(middle), -30, 0);
+		// the right lane starts with a spring
+		Assert.Contains("[sound] play FX_Ressort_AB", Run(ToLevel1 + "tilt 1\nwait 0.34\ntilt 0\nwait 0.5"));
+	}
+
+	[Fact]
+	public void EnemiesAreStompedOrAttackedElseTheyCostALife()
+	{
+		string way = ToLevel1 + "wait 0.6\ntilt 1\nwait 0.34\ntilt 0\n";
+		string side = PlayerRun.Screens(Run(way + "wait 1.5\nscreen"))[0];
+		string stomp = Run(way + "wait 0.72\npress 800 300\nwait 0.05\nrelease\nwait 0.8\nscreen");
+		string attack = Run(way + "wait 0.5\nclick 200 300\nwait 1\nscreen");
+		Assert.Equal(0, Lives(side));
+		Assert.Contains("HUD_Deltaplane.png", side);
+		foreach (string output in new[] { stomp, attack })
+		{
+			string screen = PlayerRun.Screens(output)[0];
+			Assert.Contains("[sound] play FX_Explosion", output);
+			Assert.Equal(1, Lives(screen));
+			Assert.InRange(Score(screen) - Distance(screen) * 10 - Bananas(screen) - BonusItem.enemy_1_A, -30, 0);
+		}
+	}
+
+	[Fact]
+	public void GameOverShowsTheEndScreenSavesAndItsButtonsWork()
+	{
+		string dir = Profiles.NewDataDir(false);
+		string end = ToLevel1 + "wait 0.6\ntilt 1\nwait 25\n";
+		string output = Run(end + "screen\nclick 145 580\nwait 0.5\nclick 115 445\nwait 0.5\nclick 800 580\nwait 1\ntilt 0\nwait 20\ntilt 1\nwait 25\nscreen\nclick 850 425\nwait 1", dir);
+		string[] s = PlayerRun.Screens(output);
+		foreach (string item in new[] { "Sign_EndLevel", "label \"Distance:74\"", "label \"Bananaz:6\"", "label \"Bonus:100\"", "label \"846\"", "Boutton_Play", "Boutton_Menu_EndLevel", "Boutton_Store", "Boutton_Twitter", "Boutton_Leaderboard", "label \"20006\"" })
+			Assert.Contains(item, s[0]);
+		Assert.Matches("loginDidFailEvent. error: login refused[\\s\\S]*Login error: login refused[\\s\\S]*\\[scene\\] sceneLoadingMenu\\s+\\[scene\\] sceneLevel1", output);
+		// the second end screen: a better score is the new best; Tapjoy is asked and shows nothing
+		int best = int.Parse(Regex.Match(s[1], "label \"(\\d+)\" \\(\\d+,35 ").Groups[1].Value);
+		Assert.True(best > 846);
+		Assert.Contains("[ad] Tapjoy full screen ad asked for", output);
+		Assert.Contains("[scene] sceneMenu", output.Substring(output.LastIndexOf("sceneLevel1")));
+		string saved = Profiles.Read(dir);
+		Assert.Contains("best1=" + best + " ", saved);
+		Assert.Matches("bananaz=200\\d\\d ", saved);
+		Assert.Contains("[scene] sceneStore", Run(end + "click 800 325\nwait 0.5"));
+	}
+
+	[Fact]
+	public void PauseStopsTheLevelAndItsMenuResumesRestartsOrLeaves()
+	{
+		string output = Run(ToLevel1 + "wait 1\nkey Escape\nwait 1\nscreen\nwait 1\nscreen\nclick 480 550\nwait 1\nscreen\nclick 40 40\nwait 0.5\nscreen\nclick 480 330\nwait 1");
+		string[] s = PlayerRun.Screens(output);
+		foreach (string item in new[] { "Sign_Pause", "Boutton_Resume", "Boutton_Restart", "Boutton_Menu" })
+			Assert.Contains(item, s[0]);
+		Assert.Equal(Distance(s[0]), Distance(s[1]));
+		Assert.True(Distance(s[2]) > Distance(s[1]));
+		Assert.DoesNotContain("Sign_Pause", s[2]);
+		Assert.Contains("Sign_Pause", s[3]);
+		Assert.Matches("\\[scene\\] sceneLoadingMenu\\s+\\[scene\\] sceneLevel1", output);
+		Assert.Contains("[scene] sceneMenu", Run(ToLevel1 + "wait 1\nkey Escape\nwait 0.5\nclick 480 200\nwait 0.5").Substring(200));
+	}
+
+	[Fact]
+	public void AchievementIsShownInTheLevelAndSaved()
+	{
+		string dir = Profiles.NewDataDir(false);
+		string output = Run(ToLevel1 + "wait 40\ntilt 1\nwait 30", dir);
+		Assert.Contains("[log] Bananaz Only True", output);
+		Assert.Contains("Bananaz Only", Profiles.Read(dir));
+	}
+
+	[Fact]
+	public void TutorialShowsItsPicturesReplaysAZoneOnDeathAndGoesOnToLevel1()
+	{
+		string dir = Profiles.NewDataDir(false);
+		string commands = ToTutorial + string.Concat(Enumerable.Repeat("wait 1\nscreen\n", 66));
+		string output = Run(commands, dir);
+		string[] pictures = PlayerRun.Screens(output).Select(s => Regex.Match(s, "Tuto_(\\d)").Groups[1].Value).Where(p => p != "").ToArray();
+		string order = string.Join("", pictures.Where((p, i) => i == 0 || p != pictures[i - 1]));
+		Assert.StartsWith("12345", order);
+		Assert.True(order.Length > 5, "a zone where the monkey died comes again: " + order);
+		string tutorial = output.Substring(0, output.IndexOf("[scene] sceneLevel1"));
+		Assert.Contains("[sound] play FX_WelcomeBack", tutorial);
+		Assert.DoesNotContain("[sound] play FX_Loose", tutorial);
+		Assert.Contains("tuto=True", Profiles.Read(dir));
+	}
+}
