@@ -129,13 +129,15 @@ public class LevelTests
 	public void PickupsCountScoreAndShowTheirIconForTheirTime()
 	{
 		// the left lane of the first zone: star, magnet, hang-glider; bananas on the way
-		string output = Run(ToLevel1 + "wait 0.1\ntilt -1\nwait 0.34\ntilt 0\nwait 0.8\nscreen\nwait 4\nscreen\nwait 5\nscreen");
+		string output = Run(ToLevel1 + "wait 0.1\ntilt -1\nwait 0.34\ntilt 0\nwait 0.8\nscreen\nwait 2.8\nscreen\nwait 1.2\nscreen\nwait 5\nscreen");
 		string[] s = PlayerRun.Screens(output);
 		Assert.Matches("FX_Star[\\s\\S]*FX_Magnet[\\s\\S]*FX_Deltaplane", output);
+		// the star (first of the three, so its icon shows) lasts 4 s: there 3.4 s after, gone 4.6 s after
 		Assert.Contains("sprite \"HUD_Star.png\"", s[0]);
-		Assert.DoesNotContain("HUD_Star.png", s[1]);
-		Assert.DoesNotContain("HUD_Deltaplane.png", s[2]);
-		Assert.True(Bananas(s[2]) > Bananas(s[0]), "the magnet draws bananas in");
+		Assert.Contains("sprite \"HUD_Star.png\"", s[1]);
+		Assert.DoesNotContain("HUD_Star.png", s[2]);
+		Assert.DoesNotContain("HUD_Deltaplane.png", s[3]);
+		Assert.True(Bananas(s[3]) > Bananas(s[0]), "the magnet draws bananas in");
 		// the middle lane: bananas A, B (bought: 2), C (not bought: counts as A) and a super banana (5)
 		string middle = PlayerRun.Screens(Run(ToLevel1 + "wait 1\nscreen"))[0];
 		Assert.Equal(3 + 2 + 1 + 5, Bananas(middle));
@@ -221,5 +223,159 @@ public class LevelTests
 		Assert.Contains("[sound] play FX_WelcomeBack", tutorial);
 		Assert.DoesNotContain("[sound] play FX_Loose", tutorial);
 		Assert.Contains("tuto=True", Profiles.Read(dir));
+	}
+}
+
+public class LevelRulesTests
+{
+	static readonly object gate = new object();
+
+	[Fact]
+	public void ZonesComeInSpeedStepsEachOpenedByZone51AndSwitchTo2DThroughATransition()
+	{
+		lock (gate)
+		{
+			UnityEngine.Random.seed = 3;
+			var zones = new zoneLevels();
+			zones.setCurrentLevel(1);
+			var seen = new System.Collections.Generic.List<Tuple<int, float>>();
+			for (int i = 0; i < 120; i++) { float speed; int zone = zones.getZone(out speed); seen.Add(Tuple.Create(zone, speed)); }
+			Assert.Equal(Tuple.Create(51, 8f), seen[0]);
+			float[] speeds = seen.Select(z => z.Item2).Distinct().ToArray();
+			Assert.Equal(new[] { 8f, 10f, 12f }, speeds);
+			// each new speed starts on zone 51
+			for (int i = 1; i < seen.Count; i++)
+				if (seen[i].Item2 != seen[i - 1].Item2) Assert.Equal(51, seen[i].Item1);
+			// a 2D zone (52-66) follows a 3D-to-2D transition (48-50) or another 2D zone; 3D follows 51 after 2D
+			for (int i = 1; i < seen.Count; i++)
+			{
+				int zone = seen[i].Item1, before = seen[i - 1].Item1;
+				if (zone >= 52) Assert.True(before >= 48 && before != 51, before + " before " + zone);
+				if (zone <= 21 && before >= 48) Assert.Equal(51, before);
+			}
+			// the first segments draw each of their zones once; the endless phase leaves out level 1's exceptions
+			int endless = seen.FindIndex(z => z.Item2 == 12f) + 7 + 3 + 5;
+			Assert.DoesNotContain(seen.Skip(endless), z => z.Item1 == 54 || z.Item1 == 59);
+			Assert.Equal(21, seen.Where(z => z.Item1 <= 21).Select(z => z.Item1).Distinct().Count());
+		}
+	}
+
+	[Fact]
+	public void ScoreIsBananasPlusTenPerMetrePlusBonusAndFreezesAtTheEnd()
+	{
+		Profiles.NewDataDir(false);
+		lock (gate)
+		{
+			Application.persistentDataPath = PlayerRun.NewDataDir();
+			ScorePlayer1 score = ScorePlayer1.InstanceP1;
+			score.reset();
+			score.setNbBananeAbsolu(7);
+			score.setDistance(10);
+			Assert.Equal(107, score.getScore());
+			score.setBonus(BonusItem.enemy_1_B + BonusItem.item_3_A);
+			Assert.Equal(327, score.getScore());
+			int done = AchievmentMgr.Instance.getLstAchievmentLvl1().nAchievmentDone();
+			score.endLevel(1);
+			Assert.Equal(7 * (1 + done) + 100 + 220, score.getScore());
+			score.setDistance(50);
+			Assert.Equal(10, score.getDistance());
+		}
+	}
+
+	[Fact]
+	public void OnePlayerHasOneLifeTwoPlayersFiveAndItemsShowInPickOrder()
+	{
+		lock (gate)
+		{
+			LifeMgr.initLife1Joueur();
+			Assert.Equal(1, LifeMgr.getNbLife());
+			LifeMgr.decrLife();
+			Assert.Equal(0, LifeMgr.getNbLife());
+			LifeMgr.initLife2Joueur();
+			Assert.Equal(5, LifeMgr.getNbLife());
+
+			ItemsCurrent items = ItemsCurrent.Instance;
+			items.reset();
+			Assert.Equal(-1, items.getFirstItemJ1());
+			items.addItemJ1(ItemsCurrent.STAR);
+			items.addItemJ1(ItemsCurrent.MAGNET);
+			Assert.Equal(ItemsCurrent.STAR, items.getFirstItemJ1());
+			items.removeItem(ItemsCurrent.STAR);
+			Assert.Equal(ItemsCurrent.MAGNET, items.getFirstItemJ1());
+			items.reset();
+		}
+	}
+
+	static DataLevel NewLevel()
+	{
+		var go = GameObject.Find("GameObjectLevel") ?? new GameObject("GameObjectLevel");
+		if (go.GetComponent<DataLevel>() != null) UnityEngine.Object.DestroyImmediate(go.GetComponent<DataLevel>());
+		return go.AddComponent<DataLevel>();
+	}
+
+	static string SourceResources()
+	{
+		for (string dir = AppDomain.CurrentDomain.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
+			if (Directory.Exists(Path.Combine(dir, "src", "Resources"))) return Path.Combine(dir, "src", "Resources");
+		throw new DirectoryNotFoundException("src/Resources");
+	}
+
+	[Fact]
+	public void LevelFilesHoldEveryZoneTheCodeAsksFor()
+	{
+		Profiles.NewDataDir(false);
+		lock (gate)
+		{
+			Scenes.Register();
+			Resources.root = SourceResources();
+			var labels = Enumerable.Range(1, 21).Concat(Enumerable.Range(48, 19)).Select(i => i.ToString()).ToArray();
+			for (int level = 0; level <= 3; level++)
+			{
+				DataLevel data = NewLevel();
+				new LevelReader("Level" + level).readLevel();
+				foreach (string label in level == 0 ? new[] { "1", "2", "3", "4", "5", "6" } : labels)
+				{
+					DataZone zone = data.getZoneMgr().getZoneByLabel(label);
+					Assert.Equal(20, zone.getProfondeurZ());
+					Assert.Equal(level == 0 || int.Parse(label) <= 21 || label == "51", zone.getIs3D());
+				}
+				Assert.Equal(3, data.getZoneMgr().getNbCaseWMax());
+			}
+		}
+	}
+
+	[Fact]
+	public void LevelReaderSkipsZoneCommentsReadsOnlyTrueAsTrueAndFailsOnAMissingFileOrAnObjectComment()
+	{
+		Profiles.NewDataDir(false);
+		lock (gate)
+		{
+			Scenes.Register();
+			string root = PlayerRun.NewDataDir();
+			Directory.CreateDirectory(Path.Combine(root, "Level"));
+			File.WriteAllText(Path.Combine(root, "Level", "Rules.xml"),
+				"<level><!-- a comment --><zone name='a' gridW='2' gridH='1' gridZ='5' is3D='true'>" +
+				"<obj path='Models/Objects/Items/Item_1_C_Banane_WM' is_anim='False'><position x='1.5' y='2' z='3'/></obj></zone>" +
+				"<zone name='b' gridW='4' gridH='1' gridZ='1' is3D='True'/></level>");
+			File.WriteAllText(Path.Combine(root, "Level", "Broken.xml"), "<level><zone name='a' gridW='2' gridH='1' gridZ='5' is3D='True'><!-- no --></zone></level>");
+			string old = Resources.root;
+			Resources.root = root;
+			try
+			{
+				DataLevel data = NewLevel();
+				new LevelReader("Rules").readLevel();
+				DataZone a = data.getZoneMgr().getZoneByLabel("a"), b = data.getZoneMgr().getZoneByLabel("b");
+				Assert.Equal(10, a.getProfondeurZ());
+				Assert.False(a.getIs3D());
+				Assert.True(b.getIs3D());
+				Assert.Equal(4, data.getZoneMgr().getNbCaseWMax());
+				Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => data.getZoneMgr().getZoneByLabel("c"));
+				NewLevel();
+				Assert.Throws<NullReferenceException>(() => new LevelReader("Missing").readLevel());
+				NewLevel();
+				Assert.Throws<NullReferenceException>(() => new LevelReader("Broken").readLevel());
+			}
+			finally { Resources.root = old; }
+		}
 	}
 }
