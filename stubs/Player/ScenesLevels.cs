@@ -85,7 +85,8 @@ public static partial class Scenes
 			Box("CollisionLeft", t, new Vector3(-0.6f, 0.7f, 0), new Vector3(0.3f, 0.8f, 0.6f), true, 0).AddComponent<CollisionSide>();
 			Box("CollisionRight", t, new Vector3(0.6f, 0.7f, 0), new Vector3(0.3f, 0.8f, 0.6f), true, 0).AddComponent<CollisionSide>();
 			Box("CollisionAttack", t, new Vector3(0, 0.6f, 0.5f), new Vector3(1.6f, 1.2f, 1.2f), true, AttackLayer).AddComponent<CollisionAttack>()._scriptPlayer = player;
-			GameObject traverse = Box("CollisionPlateFormeTraverse", t, new Vector3(0, 1.6f, 0), new Vector3(0.8f, 1f, 0.8f), true, 0);
+			// above the feet and a little ahead: a pass-through platform met while jumping lets the monkey through
+			GameObject traverse = Box("CollisionPlateFormeTraverse", t, new Vector3(0, 1.2f, 0.3f), new Vector3(0.8f, 1.6f, 1.4f), true, 0);
 			traverse.AddComponent<CollisionPlateFormeTraverse>();
 			traverse.GetComponent<BoxCollider>().enabled = false;
 			player.objShadow = Make("Shadow", t, typeof(MeshRenderer));
