@@ -27,6 +27,8 @@ public static class InProcessGame
 			Engine.output = line => { };
 			Scenes.Register();
 			Engine.BuildScene("boot", Scenes.Boot);
+			// the process's own profile is the one in dataDir
+			DataPlayer.Instance.getNbBanane();
 			Frames(2);
 			return dataDir;
 		}
@@ -43,29 +45,30 @@ public static class InProcessGame
 	/// </summary>
 	public static DataPlayer Profile(string dir)
 	{
-		Boot();
-		string was = Application.persistentDataPath;
-		Application.persistentDataPath = dir;
-		try { return (DataPlayer)Activator.CreateInstance(typeof(DataPlayer), true); }
-		finally { Application.persistentDataPath = was; }
+		DataPlayer profile = null;
+		InDataDir(dir, () => profile = (DataPlayer)Activator.CreateInstance(typeof(DataPlayer), true));
+		return profile;
 	}
 
-	/// <summary>Writes a profile into a new data folder with the game's own code, changed by change.</summary>
+	/// <summary>
+	/// Writes a profile into a new data folder with the game's own code: a new player's profile,
+	/// changed by change (whose saves go to that folder), then saved as majAchievment does.
+	/// </summary>
 	public static string WriteProfile(Action<DataPlayer> change)
 	{
 		string dir = PlayerRun.NewDataDir();
 		DataPlayer profile = Profile(dir);
-		change(profile);
-		Save(profile, dir);
+		InDataDir(dir, () => { change(profile); profile.majAchievment(); });
 		return dir;
 	}
 
-	/// <summary>Saves profile (its majState, as the game's majAchievment does) into dir.</summary>
-	public static void Save(DataPlayer profile, string dir)
+	/// <summary>Runs action with the game's data folder set to dir.</summary>
+	public static void InDataDir(string dir, Action action)
 	{
+		Boot();
 		string was = Application.persistentDataPath;
 		Application.persistentDataPath = dir;
-		try { profile.majAchievment(); }
+		try { action(); }
 		finally { Application.persistentDataPath = was; }
 	}
 }
