@@ -19,8 +19,21 @@ public class MenuTests
 
 	static string Bananas(string screen) { return Regex.Match(screen, "label \"(\\d+)\" \\(440,-30").Groups[1].Value; }
 
-	/// <summary>A profile whose tutorial is done and Juky bought, so that Play opens the level menu.</summary>
-	static string TutoDone() { return InProcessGame.WriteProfile(p => { p.tutoDone(); p.setItemBougth(true, 0); }); }
+	/// <summary>
+	/// A profile whose tutorial is done and Juky bought, so that Play opens the level menu, with
+	/// the first achievement of level 1 done (the process's achievements go with every profile).
+	/// </summary>
+	static string TutoDone(System.Action<DataPlayer> more = null)
+	{
+		return InProcessGame.WriteProfile(p =>
+		{
+			LstAchievmentLvlBase level1 = AchievmentMgr.Instance.getLstAchievmentLvl1();
+			level1.validAchievmentByID(level1.getIdByInd(0));
+			p.tutoDone();
+			p.setItemBougth(true, 0);
+			if (more != null) more(p);
+		});
+	}
 
 	[Fact]
 	public void StoreBuysSelectsAndFallsShortOfBananas()
@@ -70,25 +83,33 @@ public class MenuTests
 		Assert.Contains("texture \"Sign_PopUp_NoBz\"", screens[3]);
 		Assert.StartsWith("sceneMenu\n", screens[4]);
 
-		// next start: level 2 stays bought, level 3 still has its price; level 1 plays
-		output = PlayerRun.Run(PlayerRun.ToMenu + Play + "screen\nclick 480 400\nwait 1", dir);
-		string menu = PlayerRun.Screens(output)[0];
-		Assert.Contains("texture \"Boutton_Level2\"", menu);
-		Assert.Contains("texture \"Sign_Buy_Level_3\"", menu);
-		Assert.DoesNotContain("Boutton_Facebook", menu);
-		Assert.Contains("[scene] sceneLevel1", output);
+		// next start: level 2 stays bought and shows its stats, level 3 still has its price; level 1 plays
+		output = PlayerRun.Run(PlayerRun.ToMenu + Play + "screen\n" + Right + LevelStats + "screen\n" + Back + "click 480 400\nwait 1", dir);
+		screens = PlayerRun.Screens(output);
+		Assert.Contains("texture \"Boutton_Level2\"", screens[0]);
+		Assert.Contains("texture \"Sign_Buy_Level_3\"", screens[0]);
+		Assert.DoesNotContain("Boutton_Facebook", screens[0]);
+		Assert.StartsWith("sceneMenuStat", screens[1]);
+		Assert.Contains("label \"2\"", screens[1]);
+		Assert.Equal("sceneLevel1", LastScene(output));
+
+		// the tutorial is the level left of level 1
+		Assert.Equal("sceneLevel0", LastScene(PlayerRun.Run(PlayerRun.ToMenu + Play + Left + "click 480 400\nwait 1", dir)));
 	}
 
 	[Fact]
 	public void StatsShowTheLevelScrollByDraggingAndTheLeaderboardSignInIsRefused()
 	{
+		string dir = TutoDone(p => { p.setBestScoreLvl1(1234); p.setBestDistanceLvl1(567); });
 		string output = PlayerRun.Run(PlayerRun.ToMenu + Play + LevelStats + "screen\npress 600 500\nwait 0.1\npress 600 300\nwait 0.1\nrelease\nwait 0.2\nscreen\n"
-			+ "click 100 393\nwait 0.5\n" + Back, TutoDone());
+			+ "click 100 393\nwait 0.5\n" + Back, dir);
 		string[] screens = PlayerRun.Screens(output);
 		Assert.Contains("texture \"Sign_Stats\"", screens[0]);
-		Assert.Contains("label \"1\"", screens[0]);
+		foreach (string label in new[] { "1", "1234", "567", "01" })
+			Assert.Contains("label \"" + label + "\"", screens[0]);
+		Assert.Contains("texture \"Background_Achievement_Done\" (392,445", screens[0]);
+		Assert.Contains("texture \"Background_Achievement_ToDo\" (392,520", screens[0]);
 		Assert.Contains("label \"Little Runner\" (432,449", screens[0]);
-		Assert.Contains("texture \"Background_Achievement_ToDo\" (392,445", screens[0]);
 		Assert.Contains("label \"Little Runner\" (432,249", screens[1]);
 		Assert.Contains("[log] Login error: login refused", output);
 		Assert.Equal("sceneMenuLevel", LastScene(output));
@@ -143,6 +164,21 @@ public class MenuTests
 
 		output = PlayerRun.Run(PlayerRun.ToMenu + visit + visit + visit, InProcessGame.WriteProfile(p => p.setHasBoughtRealMoney()));
 		Assert.DoesNotContain("[ad]", output);
+	}
+
+	[Fact]
+	public void WhatTheMenusChangeIsInTheDataFolderAndTheNextStartShowsIt()
+	{
+		string dir = TutoDone();
+		PlayerRun.Run(PlayerRun.ToMenu + Store + Right + StoreButton + Back + Options + "click 480 320\nwait 0.5\nclick 730 448\nwait 0.5\n" + Back, dir);
+		Assert.True(File.Exists(Path.Combine(dir, "profil.xml")));
+
+		string[] screens = PlayerRun.Screens(PlayerRun.Run(PlayerRun.ToMenu + "screen\n" + Store + Right + "screen\n" + Back + Options + "screen", dir));
+		Assert.Equal("19000", Bananas(screens[0]));
+		Assert.Contains("label \"Double Bananaz\"", screens[1]);
+		Assert.Contains("label \"Bought\"", screens[1]);
+		Assert.Contains("button \"FX: Off\"", screens[2]);
+		Assert.Contains("label \"Sensitivity: 110%\"", screens[2]);
 	}
 }
 
