@@ -45,6 +45,8 @@ public class MenuTests
 		Assert.Contains("label \"Laika\"", screens[1]);
 		Assert.Contains("label \"20.000\"", screens[1]);
 		Assert.Contains("[scene] sceneLevel0", output);
+		InProcessGame.Profile(dir);
+		Assert.Equal(ChoixPlayer.JUKETTE_1, ChoixPlayer.PLAYER_1);
 
 		// next start: Laika bought, the store browses every item, Juky costs more than is left
 		output = PlayerRun.Run(PlayerRun.ToMenu + Store + StoreButton + "screen\nwait 5.5\nscreen\n" + Right + "screen\n"
