@@ -31,6 +31,8 @@ public class MasterClient : MonoBehaviour {
 	
 	public bool _isJ1 = true;
 	
+	public static IPAddress ipBroadcast = IPAddress.Broadcast;
+	
 	void Awake()
 	{
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -252,7 +254,7 @@ public class MasterClient : MonoBehaviour {
 	private void launchBroadcastToGetIpServer()
 	{
 		UdpClient udpClient = new UdpClient(portBroadcastToGetIPServer);
-		IPEndPoint endPoint = new IPEndPoint(IPAddress.Broadcast, portBroadcastToGetIPServer);
+		IPEndPoint endPoint = new IPEndPoint(ipBroadcast, portBroadcastToGetIPServer);
 		udpClient.EnableBroadcast = true;
 		udpClient.Connect(endPoint);
 		

@@ -21,6 +21,7 @@ public static class Program
 	{
 		bool fast = false;
 		string data = Directory.GetCurrentDirectory();
+		MasterClient.ipBroadcast = System.Net.IPAddress.Loopback; // the phone's discovery goes to this machine unless told
 		for (int i = 0; i < args.Length; i++)
 		{
 			switch (args[i])
@@ -29,7 +30,8 @@ public static class Program
 				case "--fast": fast = true; break;
 				case "--seed": UnityEngine.Random.seed = int.Parse(args[++i]); break;
 				case "--address": Network.address = args[++i]; break;
-				default: Console.Error.WriteLine("usage: Player.exe [--data DIR] [--fast] [--seed N] [--address IP]"); return 2;
+				case "--broadcast": MasterClient.ipBroadcast = System.Net.IPAddress.Parse(args[++i]); break;
+				default: Console.Error.WriteLine("usage: Player.exe [--data DIR] [--fast] [--seed N] [--address IP] [--broadcast IP]"); return 2;
 			}
 		}
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;

@@ -113,6 +113,7 @@ namespace UnityEngine
 			Pass(live, new Event { type = EventType.Repaint });
 			screen = drawing;
 			typed = null;
+			if (hasFocus && !drawing.Exists(d => d.kind == "textfield" && d.rect.Equals(focusedField))) hasFocus = false; // a field no longer drawn loses the focus
 		}
 
 		static void Pass(Func<IEnumerable<MonoBehaviour>> live, Event e)
