@@ -104,7 +104,7 @@ public class PadTests
 	}
 
 	[Fact]
-	public void PhoneJoinsByTypedAddressGetsItsGiftOnceAndAWrongAddressShowsTheError()
+	public void PhoneJoinsByTypedAddressKeepsItsGiftAndAWrongAddressShowsTheError()
 	{
 		string data = PlayerRun.NewDataDir();
 		using (Run host = Run.PadHost())
