@@ -5,54 +5,57 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Profiles written and read back by the game's own DataPlayer code.</summary>
+/// <summary>
+/// Profiles written and read back by the game's own DataPlayer code, each in an application domain
+/// of its own, so that the game's singletons of this test process (achievements done, bananas)
+/// neither go into them nor change.
+/// </summary>
 public static class Profiles
 {
-	static readonly object gate = new object();
-	static string tutoToDo, tutoDone;
-
-	/// <summary>A new data folder whose profile owns one item and has (or has not) done the tutorial.</summary>
+	/// <summary>A new data folder whose profile owns one item and, if tutorialDone, has done the tutorial and unlocked levels 2 and 3.</summary>
 	public static string NewDataDir(bool tutorialDone)
 	{
-		lock (gate)
-		{
-			if (tutoToDo == null)
-			{
-				tutoToDo = PlayerRun.NewDataDir();
-				tutoDone = PlayerRun.NewDataDir();
-				Application.persistentDataPath = tutoToDo;
-				Engine.BuildScene("boot", Scenes.Boot);
-				DataPlayer.Instance.setItemBougth(true, ItemMgr.BANANE_1_B);
-				DataPlayer.Instance.incrBanane(0);
-				Application.persistentDataPath = tutoDone;
-				DataPlayer.Instance.tutoDone();
-				DataPlayer.Instance.incrBanane(0);
-			}
-			string dir = PlayerRun.NewDataDir();
-			File.Copy(Path.Combine(tutorialDone ? tutoDone : tutoToDo, "profil.xml"), Path.Combine(dir, "profil.xml"));
-			return dir;
-		}
+		string dir = PlayerRun.NewDataDir();
+		InDomain(game => game.Write(dir, tutorialDone));
+		return dir;
 	}
 
-	/// <summary>What a saved profile holds, read by DataPlayer in an application domain of its own.</summary>
+	/// <summary>What the saved profile in dataDir holds, as the game reads it on its next start.</summary>
 	public static string Read(string dataDir)
 	{
+		string read = null;
+		InDomain(game => read = game.Read(dataDir));
+		return read;
+	}
+
+	static void InDomain(Action<Game> action)
+	{
 		AppDomain domain = AppDomain.CreateDomain("profile", null, AppDomain.CurrentDomain.SetupInformation);
-		try
-		{
-			var reader = (Reader)domain.CreateInstanceAndUnwrap(typeof(Reader).Assembly.FullName, typeof(Reader).FullName);
-			return reader.Read(dataDir);
-		}
+		try { action((Game)domain.CreateInstanceAndUnwrap(typeof(Game).Assembly.FullName, typeof(Game).FullName)); }
 		finally { AppDomain.Unload(domain); }
 	}
 
-	public class Reader : MarshalByRefObject
+	public class Game : MarshalByRefObject
 	{
-		public string Read(string dataDir)
+		static DataPlayer Boot(string dataDir)
 		{
 			Application.persistentDataPath = dataDir;
-			new GameObject("GameObjectStateGame");
-			DataPlayer data = DataPlayer.Instance;
+			Engine.output = line => { };
+			Engine.BuildScene("boot", Scenes.Boot);
+			return DataPlayer.Instance;
+		}
+
+		public void Write(string dataDir, bool tutorialDone)
+		{
+			DataPlayer data = Boot(dataDir);
+			data.setItemBougth(true, ItemMgr.BANANE_1_B);
+			if (tutorialDone) { data.tutoDone(); data.setLevel2Unlocked(); data.setLevel3Unlocked(); }
+			data.incrBanane(0);
+		}
+
+		public string Read(string dataDir)
+		{
+			DataPlayer data = Boot(dataDir);
 			LstAchievmentLvlBase level1 = AchievmentMgr.Instance.getLstAchievmentLvl1();
 			string done = string.Join(",", Enumerable.Range(0, level1.getNbAchievment()).Where(level1.getIsDone).Select(level1.getTitleAch));
 			return "bananaz=" + data.getNbBanane() + " best1=" + data.getBestScoreLvl1() + " tuto=" + data.getTutoIsDone() + " done=" + done;
@@ -62,15 +65,16 @@ public static class Profiles
 
 public class LevelTests
 {
-	// Play on the main menu with a profile that has not done the tutorial; the tutorial, played
-	// without a touch, ends and hands over to level 1 at 65.2 s (seed 1). After this, t0 is the
-	// start of level 1.
+	// Play on the main menu: with a profile that has not done the tutorial, the tutorial; once it is
+	// done, the level menu, where the middle button plays the level shown (level 1, then 2 and 3 to
+	// the right). The commands after ToLevel1 start as level 1 starts (0.37 s after the click).
 	const string ToTutorial = PlayerRun.ToMenu + "click 800 580\n";
-	const string ToLevel1 = ToTutorial + "wait 64.2\n";
+	const string ToLevelMenu = ToTutorial + "wait 1\n", Right = "click 800 180\nwait 1.2\n", PlayShown = "click 480 400\n";
+	const string ToLevel1 = ToLevelMenu + PlayShown + "wait 0.367\n";
 
 	static string Run(string commands, string dataDir = null)
 	{
-		return PlayerRun.Run(commands, dataDir ?? Profiles.NewDataDir(false));
+		return PlayerRun.Run(commands, dataDir ?? Profiles.NewDataDir(true));
 	}
 
 	/// <summary>The value of the HUD text at the given position (distance x,147; score x,20; bananas 9,77; lives 11,566).
@@ -89,7 +93,7 @@ public class LevelTests
 	[Fact]
 	public void LevelRunsWithItsHudZonesSpeedStepAnd2DZones()
 	{
-		string output = Run(ToLevel1 + "wait 1\nscreen\nwait 1\nscreen\nwait 44");
+		string output = Run(ToLevel1 + "wait 1\nscreen\nwait 1\nscreen\nwait 50");
 		string[] screens = PlayerRun.Screens(output);
 		Assert.Contains("[scene] sceneLevel1", output);
 		foreach (string hud in new[] { "uitext \"Distance\"", "uitext \"Score\"", "sprite \"HUD_Life.png\"", "sprite \"HUD_Banane.png\"", "sprite \"Boutton_Pause.png\"" })
@@ -100,6 +104,18 @@ public class LevelTests
 		string level = output.Substring(output.IndexOf("[scene] sceneLevel1"));
 		Assert.Matches("Fx_SuperEnemy[\\s\\S]*FX_Transition3D-2D[\\s\\S]*FX_Transition2D-3D[\\s\\S]*FX_SpeedingUp", level);
 		Assert.DoesNotContain("Exception", output);
+
+		// levels 2 and 3, to the right in the level menu, run the same way to their end screen
+		for (int n = 2; n <= 3; n++)
+		{
+			string run = Run(ToLevelMenu + string.Concat(Enumerable.Repeat(Right, n - 1)) + PlayShown + "wait 2\nscreen\ntilt 1\nwait 40\nscreen");
+			string[] s = PlayerRun.Screens(run);
+			Assert.Contains("[scene] sceneLevel" + n, run);
+			Assert.Contains("[sound] play Level_" + n + "_Musique (loop)", run);
+			Assert.Contains("sprite \"HUD_Life.png\"", s[0]);
+			Assert.Contains("Sign_EndLevel", s[1]);
+			Assert.DoesNotContain("Exception", run);
+		}
 	}
 
 	[Fact]
@@ -164,24 +180,36 @@ public class LevelTests
 		}
 	}
 
+	/// <summary>Distance, bananas, bonus, score, best score and the profile's bananas shown on an end screen.</summary>
+	static int[] EndScreen(string screen)
+	{
+		Match m = Regex.Match(screen, "label \"Distance:(\\d+)\"[\\s\\S]*label \"Bananaz:(\\d+)\"[\\s\\S]*label \"0\"[\\s\\S]*label \"Bonus:(\\d+)\"[\\s\\S]*"
+			+ "label \"(\\d+)\" \\(\\d+,41 [\\s\\S]*label \"(\\d+)\" \\(\\d+,35 [\\s\\S]*Sign_BananazContainer[\\s\\S]*label \"(\\d+)\"");
+		Assert.True(m.Success, "not an end screen:\n" + screen);
+		return Enumerable.Range(1, 6).Select(i => int.Parse(m.Groups[i].Value)).ToArray();
+	}
+
 	[Fact]
 	public void GameOverShowsTheEndScreenSavesAndItsButtonsWork()
 	{
-		string dir = Profiles.NewDataDir(false);
+		string dir = Profiles.NewDataDir(true);
 		string end = ToLevel1 + "wait 0.6\ntilt 1\nwait 25\n";
 		string output = Run(end + "screen\nclick 145 580\nwait 0.5\nclick 115 445\nwait 0.5\nclick 800 580\nwait 1\ntilt 0\nwait 20\ntilt 1\nwait 25\nscreen\nclick 850 425\nwait 1", dir);
 		string[] s = PlayerRun.Screens(output);
-		foreach (string item in new[] { "Sign_EndLevel", "label \"Distance:74\"", "label \"Bananaz:6\"", "label \"Bonus:100\"", "label \"846\"", "Boutton_Play", "Boutton_Menu_EndLevel", "Boutton_Store", "Boutton_Twitter", "Boutton_Leaderboard", "label \"20006\"" })
+		foreach (string item in new[] { "Sign_EndLevel", "Boutton_Play", "Boutton_Menu_EndLevel", "Boutton_Store", "Boutton_Twitter", "Boutton_Leaderboard", "Sign_BananazContainer" })
 			Assert.Contains(item, s[0]);
+		// score = bananas x (1 + achievements done: none, XP 0) + 10 per metre + bonus; the best is this score; the bananas go to the profile
+		int[] first = EndScreen(s[0]), second = EndScreen(s[1]);
+		Assert.Equal(first[1] + 10 * first[0] + first[2], first[3]);
+		Assert.Equal(first[3], first[4]);
+		Assert.Equal(20000 + first[1], first[5]);
 		Assert.Matches("loginDidFailEvent. error: login refused[\\s\\S]*Login error: login refused[\\s\\S]*\\[scene\\] sceneLoadingMenu\\s+\\[scene\\] sceneLevel1", output);
-		// the second end screen: a better score is the new best; Tapjoy is asked and shows nothing
-		int best = int.Parse(Regex.Match(s[1], "label \"(\\d+)\" \\(\\d+,35 ").Groups[1].Value);
-		Assert.True(best > 846);
+		// the second end screen keeps the better score as the best; Tapjoy is asked and shows nothing
+		Assert.Equal(Math.Max(first[3], second[3]), second[4]);
+		Assert.Equal(20000 + first[1] + second[1], second[5]);
 		Assert.Contains("[ad] Tapjoy full screen ad asked for", output);
 		Assert.Contains("[scene] sceneMenu", output.Substring(output.LastIndexOf("sceneLevel1")));
-		string saved = Profiles.Read(dir);
-		Assert.Contains("best1=" + best + " ", saved);
-		Assert.Matches("bananaz=200\\d\\d ", saved);
+		Assert.Contains("bananaz=" + second[5] + " best1=" + second[4] + " ", Profiles.Read(dir));
 		Assert.Contains("[scene] sceneStore", Run(end + "click 800 325\nwait 0.5"));
 	}
 
@@ -201,12 +229,15 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void AchievementIsShownInTheLevelAndSaved()
+	public void AchievementIsShownInTheLevelSavedAndDoneInTheStats()
 	{
-		string dir = Profiles.NewDataDir(false);
-		string output = Run(ToLevel1 + "wait 40\ntilt 1\nwait 30", dir);
+		string dir = Profiles.NewDataDir(true);
+		string output = Run(ToLevel1 + "wait 40\nscreen\ntilt 1\nwait 30\nclick 850 425\nwait 1\nclick 800 580\nwait 1\nclick 520 530\nwait 1\nscreen", dir);
+		string[] s = PlayerRun.Screens(output);
 		Assert.Contains("[log] Bananaz Only True", output);
 		Assert.Contains("Bananaz Only", Profiles.Read(dir));
+		Assert.StartsWith("sceneMenuStat", s[1]);
+		Assert.Matches("texture \"Background_Achievement_Done\" \\([^)]*\\)\\s+label \"Bananaz Only\"", s[1]);
 	}
 
 	[Fact]
@@ -226,6 +257,7 @@ public class LevelTests
 	}
 }
 
+[Collection(InProcessGame.Collection)]
 public class LevelRulesTests
 {
 	static readonly object gate = new object();
@@ -263,19 +295,19 @@ public class LevelRulesTests
 	[Fact]
 	public void ScoreIsBananasPlusTenPerMetrePlusBonusAndFreezesAtTheEnd()
 	{
-		Profiles.NewDataDir(false);
+		InProcessGame.Boot();
 		lock (gate)
 		{
-			Application.persistentDataPath = PlayerRun.NewDataDir();
 			ScorePlayer1 score = ScorePlayer1.InstanceP1;
 			score.reset();
-			score.setNbBananeAbsolu(7);
+			score.setNbBanane(7);
+			Assert.Equal(7, score.getScore());
 			score.setDistance(10);
 			Assert.Equal(107, score.getScore());
 			score.setBonus(BonusItem.enemy_1_B + BonusItem.item_3_A);
 			Assert.Equal(327, score.getScore());
 			int done = AchievmentMgr.Instance.getLstAchievmentLvl1().nAchievmentDone();
-			score.endLevel(1);
+			InProcessGame.InDataDir(PlayerRun.NewDataDir(), () => score.endLevel(1));
 			Assert.Equal(7 * (1 + done) + 100 + 220, score.getScore());
 			score.setDistance(50);
 			Assert.Equal(10, score.getDistance());
@@ -313,21 +345,12 @@ public class LevelRulesTests
 		return go.AddComponent<DataLevel>();
 	}
 
-	static string SourceResources()
-	{
-		for (string dir = AppDomain.CurrentDomain.BaseDirectory; dir != null; dir = Path.GetDirectoryName(dir))
-			if (Directory.Exists(Path.Combine(dir, "src", "Resources"))) return Path.Combine(dir, "src", "Resources");
-		throw new DirectoryNotFoundException("src/Resources");
-	}
-
 	[Fact]
 	public void LevelFilesHoldEveryZoneTheCodeAsksFor()
 	{
-		Profiles.NewDataDir(false);
+		InProcessGame.Boot();
 		lock (gate)
 		{
-			Scenes.Register();
-			Resources.root = SourceResources();
 			var labels = Enumerable.Range(1, 21).Concat(Enumerable.Range(48, 19)).Select(i => i.ToString()).ToArray();
 			for (int level = 0; level <= 3; level++)
 			{
@@ -347,10 +370,9 @@ public class LevelRulesTests
 	[Fact]
 	public void LevelReaderSkipsZoneCommentsReadsOnlyTrueAsTrueAndFailsOnAMissingFileOrAnObjectComment()
 	{
-		Profiles.NewDataDir(false);
+		InProcessGame.Boot();
 		lock (gate)
 		{
-			Scenes.Register();
 			string root = PlayerRun.NewDataDir();
 			Directory.CreateDirectory(Path.Combine(root, "Level"));
 			File.WriteAllText(Path.Combine(root, "Level", "Rules.xml"),

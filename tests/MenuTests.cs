@@ -61,7 +61,8 @@ public class MenuTests
 		Assert.StartsWith("sceneMenu\n", screens[4]);
 		Assert.Contains("label \"Laika\"", screens[5]);
 		Assert.Contains("label \"Select\"", screens[5]);
-		Assert.Equal("sceneLevel0", LastScene(output));
+		// the tutorial that Select started on the first start saved itself done as it began
+		Assert.Equal("sceneMenuLevel", LastScene(output));
 
 		// once the tutorial is done, Select opens the level menu
 		Assert.Contains("[scene] sceneMenuLevel", PlayerRun.Run(PlayerRun.ToMenu + Store + StoreButton, TutoDone()));
