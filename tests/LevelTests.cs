@@ -78,7 +78,8 @@ public class LevelTests
 	}
 
 	/// <summary>The value of the HUD text at the given position (distance x,147; score x,20; bananas 9,77; lives 11,566).
-	/// The score counts the distance when it last changed, so it may lag the distance shown by one metre.</summary>
+	/// The HUD refreshes one frame in eleven from values set at different times, so the score may lag
+	/// the distance shown by a few metres.</summary>
 	static int Hud(string screen, string at)
 	{
 		Match m = Regex.Match(screen, "uitext \"(\\d+)\" \\(" + at + " ");
