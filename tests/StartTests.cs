@@ -11,7 +11,10 @@ public class StartTests
 	[Fact]
 	public void SplashShowsWithItsMusicAndEndsOnAClickOrByItself()
 	{
-		string[] screens = PlayerRun.Screens(PlayerRun.Run("wait 0.2\nscreen\nclick 480 320\nwait 0.2\nscreen"));
+		// the boot scene as the Player builds it hands over to the splash, with no exception
+		string boot = PlayerRun.Run("wait 0.2\nscreen\nclick 480 320\nwait 0.2\nscreen");
+		Assert.DoesNotContain("Exception", boot);
+		string[] screens = PlayerRun.Screens(boot);
 		Assert.Contains("Splash_2_DornezaTeam", screens[0]);
 		Assert.Contains("Intro_1", screens[1]);
 
