@@ -1,6 +1,6 @@
 // Stand-in for the GREE platform plugin (namespace Gree: Authorizer, User, Score, Dashboard).
 // Sign-in is refused: Login calls its failure callback, and scores reported without a signed-in
-// user fail. Only a test may let a login through, with Gree.Authorizer.TestAcceptLogin.
+// user fail.
 // Callbacks run at once, during the call.
 using System;
 using System.Collections;
@@ -16,7 +16,7 @@ namespace Gree
 
 	public static class Authorizer
 	{
-		static string acceptedUserId;	// set by a test: Login signs in as this user
+		static string acceptedUserId;	// Login signs in as this user; never set, so Login refuses
 		internal static User signedIn;
 
 		public static void Login(Action<User> onSuccess, Action<string> onFailure)
@@ -28,14 +28,6 @@ namespace Gree
 			}
 			signedIn = new User { id = acceptedUserId };
 			if (onSuccess != null) onSuccess(signedIn);
-		}
-
-		/// <summary>For tests only: from now on Login signs in as userId; null refuses again and
-		/// signs out.</summary>
-		public static void TestAcceptLogin(string userId)
-		{
-			acceptedUserId = userId;
-			if (userId == null) signedIn = null;
 		}
 	}
 

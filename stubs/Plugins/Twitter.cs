@@ -1,6 +1,6 @@
 // Stand-in for the Prime31 Twitter plugin for Android (TwitterAndroid, TwitterAndroidManager).
 // Sign-in is refused: showLoginDialog fires loginDidFailEvent and nobody is logged in, so
-// postUpdate fails. Only a test may let a login through, with TwitterAndroid.TestAcceptLogin.
+// postUpdate fails.
 // Events fire at once, during the call.
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ public static class TwitterAndroidManager
 
 public static class TwitterAndroid
 {
-	static string acceptedUser;	// set by a test: the login dialog signs in as this user
+	static string acceptedUser;	// the login dialog signs in as this user; never set, so it refuses
 	static string loggedInUser;
 
 	public static void init(string consumerKey, string consumerSecret) { TwitterAndroidManager.TwitterInitialized(); }
@@ -54,13 +54,5 @@ public static class TwitterAndroid
 			{ "user", new Dictionary<string, object> { { "screen_name", loggedInUser } } }
 		};
 		TwitterAndroidManager.RequestSucceeded(response);
-	}
-
-	/// <summary>For tests only: from now on the login dialog signs in as username; null refuses
-	/// again and logs out.</summary>
-	public static void TestAcceptLogin(string username)
-	{
-		acceptedUser = username;
-		if (username == null) loggedInUser = null;
 	}
 }

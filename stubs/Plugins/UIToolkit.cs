@@ -51,18 +51,15 @@ public class UIText
 	// plain glyph size at scale 1
 	internal const float LineHeight = 48f, CharWidth = 24f;
 	internal readonly UIToolkit manager;
-	internal readonly string fontName, textureName;
 
 	public UIText(UIToolkit manager, string fontFilename, string textureFilename)
 	{
 		this.manager = manager;
-		fontName = fontFilename;
-		textureName = textureFilename;
 	}
 
 	public UITextInstance addTextInstance(string text, float xPos, float yPos, float scale, int depth, Color color)
 	{
-		var t = new UITextInstance(this, text, xPos, yPos, scale, depth, color);
+		var t = new UITextInstance(this, text, xPos, yPos, scale);
 		UIToolkit.texts.Add(t);
 		return t;
 	}
@@ -74,22 +71,18 @@ public class UITextInstance
 	string m_text;
 	public float xPos, yPos;
 	public float scale;
-	public int depth;
-	public Color color;
 	public bool hidden;
 	public UITextAlignMode alignMode = UITextAlignMode.Left;
 	public UITextVerticalAlignMode verticalAlignMode = UITextVerticalAlignMode.Top;
 	public float width { get; private set; }
 	public float height { get; private set; }
 
-	internal UITextInstance(UIText parent, string text, float xPos, float yPos, float scale, int depth, Color color)
+	internal UITextInstance(UIText parent, string text, float xPos, float yPos, float scale)
 	{
 		this.parent = parent;
 		this.xPos = xPos;
 		this.yPos = yPos;
 		this.scale = scale;
-		this.depth = depth;
-		this.color = color;
 		this.text = text;
 	}
 

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
@@ -24,20 +24,16 @@ namespace UnityEngine
 	{
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
 		internal static void BeginFrame(float dt)
 		{
-			frameCount++;
-			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 		}
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int SystemSetting = -2; }
 
 	public static class Screen
 	{
@@ -49,7 +45,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Print("[log] " + message); }
-		public static void LogWarning(object message) { Engine.Print("[warning] " + message); }
 		public static void LogError(object message) { Engine.Print("[error] " + message); }
 	}
 
@@ -105,7 +100,6 @@ namespace UnityEngine
 	{
 		readonly byte[] data;
 		public TextAsset(byte[] data) { this.data = data; }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(data); } }
 		public byte[] bytes { get { return data; } }
 	}
 
@@ -131,6 +125,5 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Texture mainTexture;
-		public Color color = Color.white;
 	}
 }

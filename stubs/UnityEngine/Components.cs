@@ -11,25 +11,13 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } }
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
-
-	public class Mesh : Object { }
-	public class MeshFilter : Component
-	{
-		public Mesh mesh = new Mesh();
-		public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
-	}
+	public class MeshFilter : Component { }
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
 		public float far = 1000f;
-		public float depth;
-		public static Camera main { get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
 	}
 
 	public class AnimationClip : Object
@@ -52,8 +40,6 @@ namespace UnityEngine
 		List<AnimationState> states = new List<AnimationState>();
 		internal void CopyStates() { states = states.Select(s => new AnimationState { name = s.name, clip = s.clip, time = s.time, speed = s.speed, enabled = s.enabled }).ToList(); }
 		public AnimationClip clip;
-		public bool playAutomatically = true;
-		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
 		public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
@@ -73,7 +59,6 @@ namespace UnityEngine
 			return true;
 		}
 		public void Rewind() { foreach (AnimationState s in states) s.time = 0; }
-		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0; } }
 		void Update()
 		{
 			foreach (AnimationState s in states) if (s.enabled) s.time += Time.deltaTime * s.speed;
@@ -83,10 +68,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f;
 		public bool loop;
-		public bool mute;
-		public bool playOnAwake = true;
 		public bool isPlaying { get; private set; }
 		static string Name(AudioClip c) { return c == null ? "(none)" : c.name; }
 		public void Play() { isPlaying = true; Engine.Print("[sound] play " + Name(clip) + (loop ? " (loop)" : "")); }
@@ -103,9 +85,7 @@ namespace UnityEngine
 		float startTime;
 		public float time { get { return Time.time - startTime; } set { startTime = Time.time - value; } }
 		public float duration = 1f;
-		public void Play() { Play(true); }
 		public void Play(bool withChildren) { isPlaying = true; time = 0; }
-		public void Stop() { isPlaying = false; }
 		/// <summary>A system that does not loop is alive for its duration after Play.</summary>
 		public bool IsAlive(bool withChildren) { return isPlaying && (loop || time < duration); }
 	}
@@ -125,8 +105,6 @@ namespace UnityEngine
 
 	public sealed class WWW
 	{
-		public WWW(string url) { this.url = url; error = "no network"; }
-		public string url;
 		public string error;
 		public string text = "";
 		public bool isDone { get { return true; } }
@@ -136,8 +114,6 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public T GetStatic<T>(string fieldName) { return default(T); }
 		public void CallStatic(string methodName, params object[] args) { Engine.Print("[ad] AdUnion " + methodName + " asked for"); }
 		public void Dispose() { }

@@ -332,8 +332,5 @@ namespace UnityEngine
 					}
 				}
 		}
-
-		/// <summary>Every game object alive, roots and children (for the host's checks).</summary>
-		public static IEnumerable<GameObject> AllObjects { get { return objects.Where(g => !g.destroyed); } }
 	}
 }

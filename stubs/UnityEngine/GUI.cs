@@ -7,13 +7,11 @@ namespace UnityEngine
 {
 	public enum EventType
 	{
-		MouseDown = 0, MouseUp = 1, KeyDown = 4, KeyUp = 5, Repaint = 7, Layout = 8, Used = 12,
+		MouseDown = 0, MouseUp = 1, KeyDown = 4, Repaint = 7, Layout = 8, Used = 12,
 		repaint = 7, layout = 8
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum TextAnchor { UpperLeft, UpperCenter, MiddleCenter = 4, MiddleRight }
 
 	public class Event
 	{
@@ -27,31 +25,21 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Color textColor = Color.black;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
 	{
 		public Font font;
 		public int fontSize;
-		public FontStyle fontStyle;
 		public TextAnchor alignment;
-		public bool wordWrap;
 		public GUIStyleState normal = new GUIStyleState();
 		public GUIStyle() { }
-		public GUIStyle(GUIStyle other)
-		{
-			font = other.font; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment;
-			wordWrap = other.wordWrap;
-			normal = new GUIStyleState { textColor = other.normal.textColor, background = other.normal.background };
-		}
 		public static implicit operator GUIStyle(string name) { return new GUIStyle(); }
 		/// <summary>A plain measure: each character 0.6 of the font size wide, one line high.</summary>
 		public Vector2 CalcSize(GUIContent content)
 		{
 			float size = fontSize > 0 ? fontSize : 16;
 			string text = content.text ?? "";
-			if (text.Length == 0 && content.image != null) return new Vector2(content.image.width, content.image.height);
 			return new Vector2(text.Length * size * 0.6f, size * 1.2f);
 		}
 	}
@@ -59,10 +47,7 @@ namespace UnityEngine
 	public class GUIContent
 	{
 		public string text = "";
-		public Texture image;
-		public GUIContent() { }
 		public GUIContent(string text) { this.text = text; }
-		public GUIContent(Texture image) { this.image = image; }
 	}
 
 	/// <summary>One element drawn during the last Repaint: what the screen shows.</summary>
@@ -132,30 +117,22 @@ namespace UnityEngine
 		{
 			if (Repainting && image != null) Record("texture", Name(image), Abs(position));
 		}
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { DrawTexture(position, image); }
 
 		public static void Label(Rect position, string text) { Label(position, text, (GUIStyle)null); }
 		public static void Label(Rect position, string text, GUIStyle style)
 		{
 			if (Repainting && !string.IsNullOrEmpty(text)) Record("label", text, Abs(position));
 		}
-		public static void Label(Rect position, Texture image) { DrawTexture(position, image); }
-		public static void Label(Rect position, GUIContent content, GUIStyle style)
-		{
-			if (content.image != null) DrawTexture(position, content.image); else Label(position, content.text, style);
-		}
 
 		public static bool Button(Rect position, string text) { return Button(position, new GUIContent(text), null); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Button(position, new GUIContent(text), style); }
-		public static bool Button(Rect position, Texture image) { return Button(position, new GUIContent(image), null); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Button(position, new GUIContent(image), style); }
 		public static bool Button(Rect position, GUIContent content, GUIStyle style)
 		{
 			Rect r = Abs(position);
 			Event e = Event.current;
 			if (Repainting)
 			{
-				string what = content.image != null ? Name(content.image) : content.text;
+				string what = content.text;
 				if (!string.IsNullOrEmpty(what)) Record("button", what, r);
 				return false;
 			}
@@ -164,8 +141,6 @@ namespace UnityEngine
 		}
 
 		public static string TextField(Rect position, string text) { return TextField(position, text, -1, null); }
-		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text, maxLength, null); }
-		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text, -1, style); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
 			Rect r = Abs(position);

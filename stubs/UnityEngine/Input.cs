@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Space = 32, B = 98, LeftArrow = 276, RightArrow = 275, Home = 278, LeftControl = 306, Escape = 27 }
+	public enum KeyCode { Space = 32, B = 98, LeftArrow = 276, RightArrow = 275, Home = 278, LeftControl = 306, Escape = 27 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch

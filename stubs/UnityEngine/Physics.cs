@@ -49,7 +49,6 @@ namespace UnityEngine
 
 	public struct ContactPoint
 	{
-		public Vector3 point;
 		public Vector3 normal;
 		public Collider thisCollider;
 		public Collider otherCollider;
@@ -59,22 +58,16 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
 		public bool useGravity = true;
-		public bool isKinematic;
-		public float mass = 1f;
 		internal bool sleeping;
 		public void Sleep() { sleeping = true; }
 		public void WakeUp() { sleeping = false; }
-		public void AddForce(Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; sleeping = false; }
 	}
 
 	public static class Physics
@@ -87,7 +80,6 @@ namespace UnityEngine
 		// The project's layer collision matrix (set in the editor; here by the host).
 		static readonly bool[,] ignored = new bool[32, 32];
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
-		public static bool GetIgnoreLayerCollision(int layer1, int layer2) { return ignored[layer1, layer2]; }
 
 		static bool Live(Collider c) { return c.enabled && !c.destroyed && c.gameObject.activeInHierarchy; }
 		static long Key(Collider a, Collider b) { return (long)a.GetHashCode() << 32 | (uint)b.GetHashCode(); }
@@ -98,7 +90,7 @@ namespace UnityEngine
 			var bodies = Object.FindObjectsOfType(typeof(Rigidbody)).Cast<Rigidbody>().ToList();
 			foreach (Rigidbody rb in bodies)
 			{
-				if (rb.isKinematic || rb.sleeping) continue;
+				if (rb.sleeping) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				rb.transform.position += rb.velocity * dt;
 			}
@@ -121,7 +113,6 @@ namespace UnityEngine
 							if (!nowTriggering.Contains(Key(other, mine))) { nowTriggering.Add(key); pairs[key] = new KeyValuePair<Collider, Collider>(mine, other); }
 							continue;
 						}
-						if (rb.isKinematic) continue;
 						// push out along the axis of least overlap
 						int axis = 0; float best = float.MaxValue, sign = 1;
 						for (int i = 0; i < 3; i++)
@@ -133,11 +124,10 @@ namespace UnityEngine
 						var normal = Vector3.zero; normal[axis] = sign;
 						rb.transform.position += normal * best;
 						if (Vector3.Dot(rb.velocity, normal) < 0) { Vector3 v = rb.velocity; v[axis] = 0; rb.velocity = v; }
-						var point = new Vector3((Math.Max(amin.x, bmin.x) + Math.Min(amax.x, bmax.x)) / 2, (Math.Max(amin.y, bmin.y) + Math.Min(amax.y, bmax.y)) / 2, (Math.Max(amin.z, bmin.z) + Math.Min(amax.z, bmax.z)) / 2);
 						nowTouching[key] = new Collision
 						{
-							collider = other, relativeVelocity = rb.velocity,
-							contacts = new[] { new ContactPoint { point = point, normal = normal, thisCollider = mine, otherCollider = other } }
+							collider = other,
+							contacts = new[] { new ContactPoint { normal = normal, thisCollider = mine, otherCollider = other } }
 						};
 						pairs[key] = new KeyValuePair<Collider, Collider>(mine, other);
 					}
@@ -177,8 +167,8 @@ namespace UnityEngine
 		{
 			return new Collision
 			{
-				collider = mine, relativeVelocity = -c.relativeVelocity,
-				contacts = c.contacts.Select(p => new ContactPoint { point = p.point, normal = -p.normal, thisCollider = p.otherCollider, otherCollider = p.thisCollider }).ToArray()
+				collider = mine,
+				contacts = c.contacts.Select(p => new ContactPoint { normal = -p.normal, thisCollider = p.otherCollider, otherCollider = p.thisCollider }).ToArray()
 			};
 		}
 
