@@ -16,36 +16,20 @@ namespace Gree
 
 	public static class Authorizer
 	{
-		static string acceptedUserId;	// Login signs in as this user; never set, so Login refuses
-		internal static User signedIn;
-
 		public static void Login(Action<User> onSuccess, Action<string> onFailure)
 		{
-			if (acceptedUserId == null)
-			{
-				if (onFailure != null) onFailure("login refused");
-				return;
-			}
-			signedIn = new User { id = acceptedUserId };
-			if (onSuccess != null) onSuccess(signedIn);
+			if (onFailure != null) onFailure("login refused");
 		}
 	}
 
 	public class Score
 	{
-		readonly string leaderboardId;
-		readonly int score;
+		public Score(string leaderboardId, int score) { }
 
-		public Score(string leaderboardId, int score)
-		{
-			this.leaderboardId = leaderboardId;
-			this.score = score;
-		}
-
-		/// <summary>Succeeds only with a signed-in user.</summary>
+		/// <summary>Fails: nobody is signed in.</summary>
 		public void ReportScore(Action<bool> callback)
 		{
-			if (callback != null) callback(Authorizer.signedIn != null);
+			if (callback != null) callback(false);
 		}
 	}
 
