@@ -99,7 +99,7 @@ public class LevelTests
 		Assert.Contains("[scene] sceneLevel1", output);
 		foreach (string hud in new[] { "uitext \"Distance\"", "uitext \"Score\"", "sprite \"HUD_Life.png\"", "sprite \"HUD_Banane.png\"", "sprite \"Boutton_Pause.png\"" })
 			Assert.Contains(hud, screens[0]);
-		Assert.InRange(Distance(screens[1]) - Distance(screens[0]), 5, 11);
+		Assert.InRange(Distance(screens[1]) - Distance(screens[0]), 7, 9); // 8 m/s
 		Assert.True(Score(screens[1]) > Score(screens[0]) && Bananas(screens[0]) > 0 && Lives(screens[0]) == 1);
 		// zones 48-50 lead into 2D (its sound, the super enemy) and 51 back to 3D; the second 51 steps the speed up
 		string level = output.Substring(output.IndexOf("[scene] sceneLevel1"));
@@ -123,8 +123,8 @@ public class LevelTests
 	public void ControlsJumpHigherWhenHeldAttackAndMoveOnBothTouchAndKeys()
 	{
 		// a tap on the right half jumps under the high bananas; held, the jump reaches them
-		string tap = Run(ToLevel1 + "wait 1.1\npress 800 300\nwait 0.05\nrelease\nwait 1\nscreen");
-		string held = Run(ToLevel1 + "wait 1.1\npress 800 300\nwait 0.4\nrelease\nwait 1\nscreen");
+		string tap = Run(ToLevel1 + "wait 0.92\npress 800 300\nwait 0.05\nrelease\nwait 1\nscreen");
+		string held = Run(ToLevel1 + "wait 0.92\npress 800 300\nwait 0.4\nrelease\nwait 1\nscreen");
 		Assert.Contains("[sound] play FX_Jump_1", tap.Substring(tap.IndexOf("sceneLevel1")));
 		Assert.Equal(3, Bananas(PlayerRun.Screens(held)[0]) - Bananas(PlayerRun.Screens(tap)[0]));
 
@@ -168,7 +168,7 @@ public class LevelTests
 	{
 		string way = ToLevel1 + "wait 0.6\ntilt 1\nwait 0.34\ntilt 0\n";
 		string side = PlayerRun.Screens(Run(way + "wait 1.5\nscreen"))[0];
-		string stomp = Run(way + "wait 0.72\npress 800 300\nwait 0.05\nrelease\nwait 0.8\nscreen");
+		string stomp = Run(way + "wait 0.36\npress 800 300\nwait 0.05\nrelease\nwait 0.8\nscreen");
 		string attack = Run(way + "wait 0.5\nclick 200 300\nwait 1\nscreen");
 		Assert.Equal(0, Lives(side));
 		Assert.Contains("HUD_Deltaplane.png", side);

@@ -161,9 +161,13 @@ public class MenuTests
 	public void AnAdIsAskedForOnTheFirstMenuVisitAndEveryThirdButNeverAfterARealMoneyPurchase()
 	{
 		string visit = Store + Back;
-		string output = PlayerRun.Run(PlayerRun.ToMenu + visit + visit + visit + visit);
+		string output = PlayerRun.Run(PlayerRun.ToMenu + visit + visit + visit + Store + "screen\n" + Store + "screen\n" + Back);
 		string[] visits = Regex.Split(output, "\\[scene\\] sceneMenu\n").Skip(1).ToArray();
 		Assert.Equal(new[] { true, false, false, true, false }, visits.Select(v => v.Contains("[ad] ChartBoost interstitial asked for")).ToArray());
+		// the first tap after an ad only closes it: the second one presses Store
+		string[] screens = PlayerRun.Screens(output);
+		Assert.StartsWith("sceneMenu", screens[0]);
+		Assert.StartsWith("sceneStore", screens[1]);
 
 		output = PlayerRun.Run(PlayerRun.ToMenu + visit + visit + visit, InProcessGame.WriteProfile(p => p.setHasBoughtRealMoney()));
 		Assert.DoesNotContain("[ad]", output);

@@ -155,7 +155,7 @@ public class PadTests
 
 			Pc(host, "fxOFF");
 			int mark = phone.Mark;
-			phone.Send("click 800 580\nwait 0.5");
+			phone.Send("click 480 320\nwait 0.2\nclick 800 580\nwait 0.5"); // the fourth menu visit asks for an ad: a first tap closes it
 			host.WaitFor("[tcp] sceneMenuLevel");
 			Assert.DoesNotContain("FX_ButtonClic", phone.WaitFor("[scene] sceneMenuLevel", mark));
 			Pc(host, "sceneMenu");

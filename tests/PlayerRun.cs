@@ -21,8 +21,8 @@ public static class PlayerRun
 			.Select(s => s.Substring(0, s.IndexOf("[end screen]", StringComparison.Ordinal))).ToArray();
 	}
 
-	/// <summary>Commands that skip the splash and the intro and wait on the main menu.</summary>
-	public const string ToMenu = "wait 0.2\nclick 480 320\nwait 0.2\nclick 480 320\nwait 0.5\n";
+	/// <summary>Commands that skip the splash and the intro and wait on the main menu, with a tap on no button to close the ad of a first visit.</summary>
+	public const string ToMenu = "wait 0.2\nclick 480 320\nwait 0.2\nclick 480 320\nwait 0.5\nclick 480 320\nwait 0.2\n";
 
 	public static string Run(string commands, string dataDir = null, string extraArgs = "")
 	{

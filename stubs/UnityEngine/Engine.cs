@@ -188,13 +188,16 @@ namespace UnityEngine
 				if (!b.started) { b.started = true; Call(b, "Start"); }
 			if (Time.timeScale > 0)
 			{
-				fixedTime += Time.deltaTime;
+				float frameDelta = Time.deltaTime;
+				fixedTime += frameDelta;
+				Time.deltaTime = Time.fixedDeltaTime; // as in Unity, FixedUpdate sees the fixed step
 				while (fixedTime >= Time.fixedDeltaTime)
 				{
 					fixedTime -= Time.fixedDeltaTime;
 					ForEach("FixedUpdate");
 					Physics.Step(Time.fixedDeltaTime);
 				}
+				Time.deltaTime = frameDelta;
 			}
 			ForEach("Update");
 			foreach (Coroutine c in coroutines.ToArray())

@@ -71,8 +71,8 @@ namespace UnityEngine
 		public static readonly List<Event> pending = new List<Event>();
 		/// <summary>Text the host types into the focused text field on the next frame.</summary>
 		public static string typed;
-		static Rect focusedField;
-		static bool hasFocus;
+		static Rect focusedField, hotButton;
+		static bool hasFocus, hasHot;
 
 		/// <summary>Records an element of the screen (used by the UIToolkit stand-in too).</summary>
 		public static void Record(string kind, string content, Rect rect)
@@ -93,6 +93,7 @@ namespace UnityEngine
 			{
 				Pass(live, new Event { type = EventType.Layout });
 				Pass(live, e);
+				if (e.type == EventType.MouseUp) hasHot = false; // a release lets go of the hot button
 			}
 			drawing = new List<ScreenElement>();
 			Pass(live, new Event { type = EventType.Repaint });
@@ -136,7 +137,8 @@ namespace UnityEngine
 				if (!string.IsNullOrEmpty(what)) Record("button", what, r);
 				return false;
 			}
-			if (e.type == EventType.MouseUp && r.Contains(e.mousePosition)) { e.Use(); return true; }
+			if (e.type == EventType.MouseDown && r.Contains(e.mousePosition)) { hotButton = r; hasHot = true; e.Use(); } // the press makes it the hot button
+			else if (e.type == EventType.MouseUp && hasHot && hotButton.Equals(r)) { hasHot = false; e.Use(); return r.Contains(e.mousePosition); }
 			return false;
 		}
 
