@@ -245,16 +245,31 @@ public class LevelTests
 	public void TutorialShowsItsPicturesReplaysAZoneOnDeathAndGoesOnToLevel1()
 	{
 		string dir = Profiles.NewDataDir(false);
-		string commands = ToTutorial + string.Concat(Enumerable.Repeat("wait 1\nscreen\n", 66));
-		string output = Run(commands, dir);
-		string[] pictures = PlayerRun.Screens(output).Select(s => Regex.Match(s, "Tuto_(\\d)").Groups[1].Value).Where(p => p != "").ToArray();
-		string order = string.Join("", pictures.Where((p, i) => i == 0 || p != pictures[i - 1]));
-		Assert.StartsWith("12345", order);
-		Assert.True(order.Length > 5, "a zone where the monkey died comes again: " + order);
+		string output = Run(ToTutorial + string.Concat(Enumerable.Repeat("wait 1\nscreen\n", 85)), dir);
+		// each second: the picture on the screen ("-" for none), and whether the monkey died in the second after it
+		var seconds = output.Split(new[] { "[screen] " }, StringSplitOptions.None).Skip(1)
+			.Select(s => Tuple.Create(Regex.Match(s.Substring(0, s.IndexOf("[end screen]")), "Tuto_(\\d)|$").Groups[1].Value, s.Contains("FX_WelcomeBack")))
+			.Select(t => Tuple.Create(t.Item1 == "" ? "-" : t.Item1, t.Item2)).ToArray();
+		string shown = string.Concat(seconds.Select(t => t.Item1).Where((p, i) => i == 0 || p != seconds[i - 1].Item1));
+		// a lesson's picture shows before its lesson until the lesson begins, never replaced by the next one
+		Assert.StartsWith("1-2-3-4-5-", shown);
+		// the lesson of the first death is the one whose picture was shown last, and it comes again after lesson 5
+		int death = Array.FindIndex(seconds, t => t.Item2);
+		string died = seconds.Take(death + 1).Last(t => t.Item1 != "-").Item1;
+		Assert.Equal(died, shown.Substring(10, 1));
 		string tutorial = output.Substring(0, output.IndexOf("[scene] sceneLevel1"));
-		Assert.Contains("[sound] play FX_WelcomeBack", tutorial);
 		Assert.DoesNotContain("[sound] play FX_Loose", tutorial);
 		Assert.Contains("tuto=True", Profiles.Read(dir));
+	}
+
+	[Fact]
+	public void TheFifthEndScreenShowsThePadPromoThatATapOnlyCloses()
+	{
+		string output = Run(ToLevel1 + "wait 0.6\ntilt 1\nwait 25\n" + string.Concat(Enumerable.Repeat("click 800 580\nwait 25\n", 4)) + "screen\nclick 800 580\nwait 1\nscreen");
+		string[] s = PlayerRun.Screens(output);
+		Assert.Contains("texture \"Advertisement_DornezaPad\"", s[0]);
+		Assert.Contains("Sign_EndLevel", s[1]);
+		Assert.Equal(5, Regex.Matches(output, "\\[scene\\] sceneLevel1").Count);
 	}
 }
 
@@ -360,7 +375,7 @@ public class LevelRulesTests
 				foreach (string label in level == 0 ? new[] { "1", "2", "3", "4", "5", "6" } : labels)
 				{
 					DataZone zone = data.getZoneMgr().getZoneByLabel(label);
-					Assert.Equal(20, zone.getProfondeurZ());
+					Assert.Equal(level == 0 && label != "6" ? 44 : 20, zone.getProfondeurZ()); // a lesson runs past the look-ahead: its picture is not replaced before it
 					Assert.Equal(level == 0 || int.Parse(label) <= 21 || label == "51", zone.getIs3D());
 				}
 				Assert.Equal(3, data.getZoneMgr().getNbCaseWMax());
