@@ -81,6 +81,10 @@ public class InterfaceUseMsgFromServer : InterfaceUseMessage {
 				_stateGame.loadLevelNextUpdate ("sceneMenuLevel");
 				return;
 			}
+			if (msg.IndexOf ("sceneMenuBuyCoins", System.StringComparison.OrdinalIgnoreCase) != -1) {
+				_stateGame.loadLevelNextUpdate ("sceneMenuBuyCoins");
+				return;
+			}
 			if (msg.IndexOf ("sceneMenu", System.StringComparison.OrdinalIgnoreCase) != -1) {
 				_stateGame.loadLevelNextUpdate ("sceneMenu");
 				return;
@@ -101,11 +105,6 @@ public class InterfaceUseMsgFromServer : InterfaceUseMessage {
 			}
 			if (msg.IndexOf ("sceneStore", System.StringComparison.OrdinalIgnoreCase) != -1) {
 				_stateGame.loadLevelNextUpdate ("sceneStore");
-				return;
-			}
-
-			if (msg.IndexOf ("sceneMenuBuyCoins", System.StringComparison.OrdinalIgnoreCase) != -1) {
-				_stateGame.loadLevelNextUpdate ("sceneMenuBuyCoins");
 				return;
 			}
 

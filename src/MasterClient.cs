@@ -151,9 +151,9 @@ public class MasterClient : MonoBehaviour {
 		RefStateGame.Instance.getRefStateGame().setNbDornezaPad(0);
 		isConnected = false;
 		m_ipServer = string.Empty;
-		clientThreadTCP.Abort();
 		m_client.Close();
 		m_client = null;
+		clientThreadTCP.Abort();
 	}
 	
 	public string getIpServer()
