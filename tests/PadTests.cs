@@ -18,7 +18,8 @@ public class PadTests
 {
 	/// <summary>Menu, Pad, Connect, then the wait until discovery times out and the address field shows.</summary>
 	const string ToAddressField = PlayerRun.ToMenu + "click 800 165\nwait 1\nclick 480 580\nwait 3\n";
-	const string Join = ToAddressField + "type 127.0.0.1\nwait 0.1\nclick 480 530\nwait 0.5\nclick 160 590\nwait 1\n";
+	/// <summary>Then the address typed and OK: the join itself brings the phone to the menu.</summary>
+	const string Join = ToAddressField + "type 127.0.0.1\nwait 0.1\nclick 480 530\nwait 1\n";
 
 	/// <summary>A program run as its own process (optionally in a network namespace), fed and read as the test goes.</summary>
 	sealed class Run : IDisposable
@@ -114,8 +115,9 @@ public class PadTests
 			string field = phone.Screen("textfield");
 			Assert.Contains("label \"Please write down your computer's\"", field);
 			Assert.Contains("textfield \"\"", field);
-			phone.Send("type 127.0.0.1\nwait 0.1\nclick 480 530\nwait 0.5\nclick 160 590\nwait 1");
+			phone.Send(Join.Substring(ToAddressField.Length));
 			host.WaitFor("[padhost] pad connected from 127.0.0.1");
+			host.WaitFor("[padhost] sent _nJoueur1, _Unlocked00, sceneMenu");
 			string menu = phone.Screen("Boutton_Disconnect");
 			Assert.Contains("label \"30000\"", menu);
 			Assert.DoesNotContain("Boutton_Pad", menu);
@@ -141,7 +143,7 @@ public class PadTests
 		{
 			phone.Send(Join);
 			phone.Screen("Boutton_Disconnect");
-			foreach (string scene in new[] { "sceneMenuLevel", "sceneStore", "sceneMenu" })
+			foreach (string scene in new[] { "sceneMenuLevel", "sceneStore", "sceneMenuBuyCoins", "sceneMenu" })
 			{
 				int before = phone.Mark;
 				Pc(host, scene);
@@ -211,14 +213,13 @@ public class PadTests
 	}
 
 	[Fact]
-	public void LevelEndShowsTheEndScreenAddsThePadBananasAndDecoDisconnects()
+	public void LevelEndShowsTheEndScreenAddsThePadBananasAndAfterDecoThePhoneJoinsAgain()
 	{
 		using (Run host = Run.PadHost())
 		using (Run phone = Run.Phone(PlayerRun.NewDataDir()))
 		{
 			phone.Send(Join);
 			phone.Screen("Boutton_Disconnect");
-			Pc(host, "_nJoueur1");
 			Pc(host, "sceneLevel1");
 			phone.Screen("Background_DornezaPad");
 			Pc(host, "_nbBanane;25;");
@@ -230,7 +231,12 @@ public class PadTests
 			Assert.Contains("label \"30025\"", phone.Screen("Boutton_Disconnect"));
 			Pc(host, "DecoAllDornezaPad");
 			phone.WaitFor("[log] deconnexion client!");
+			host.WaitFor("[padhost] pad disconnected");
 			Assert.Contains("Boutton_Store", phone.Screen("Boutton_Pad"));
+			int mark = host.Mark;
+			phone.Send(Join.Substring(PlayerRun.ToMenu.Length)); // joins again at the first try
+			host.WaitFor("[padhost] pad connected", mark);
+			Assert.DoesNotContain("Boutton_Pad", phone.Screen("Boutton_Disconnect"));
 		}
 	}
 
@@ -260,13 +266,13 @@ public class PadTests
 		{
 			Skip.IfNot(made, "`ip netns` cannot make a second host here (needs root and the ip tool)");
 			using (Run host = Run.PadHost("--address 10.99.0.1 --discovery", pc))
-			using (Run phone = Run.Phone(PlayerRun.NewDataDir(), "--address 10.99.0.2 --broadcast 10.99.0.1", ph))
+			using (Run phone = Run.Phone(PlayerRun.NewDataDir(), "--address 10.99.0.2 --broadcast 10.99.0.255", ph))
 			{
 				phone.Send(PlayerRun.ToMenu + "click 800 165\nwait 1\nclick 480 580\nwait 1");
 				host.WaitFor("[discovery] 10.99.0.2");
 				host.WaitFor("[padhost] answered ipServer_10.99.0.1 to 10.99.0.2:46001");
 				Assert.Contains("label \"10.99.0.1\"", phone.Screen("We found a computer on your"));
-				phone.Send("click 480 530\nwait 0.5\nclick 160 590\nwait 1");
+				phone.Send("click 480 530\nwait 1");
 				host.WaitFor("[padhost] pad connected from 10.99.0.2");
 				phone.Screen("Boutton_Disconnect");
 			}
@@ -294,7 +300,7 @@ public class PadTests
 			typeof(StateGame).GetField("m_masterServer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(state, go.AddComponent<MasterServer>());
 			var messages = new InterfaceUseMsgFromServer(state);
 			Func<string, string> next = msg => { messages.UseMessageNetwork(msg); return Field<string>(state, "levelToLoadNextUpdate"); };
-			foreach (string scene in new[] { "sceneMenuLevel", "sceneMenu", "sceneOption", "sceneStore", "sceneChoosePersoMulti" })
+			foreach (string scene in new[] { "sceneMenuLevel", "sceneMenuBuyCoins", "sceneMenu", "sceneOption", "sceneStore", "sceneChoosePersoMulti" })
 				Assert.Equal(scene, next(scene));
 			Assert.Equal("sceneDornezaPad", next("sceneLevel3"));
 			Assert.Equal(3, state.getCurrentLevelDornezaPad());

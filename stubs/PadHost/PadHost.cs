@@ -1,8 +1,12 @@
 // Stand-in for the PC edition of the game as its pad (the phone) sees it: the PC edition's
 // MasterServer and IdentificationServer, reduced to their wire protocol. It accepts the pad on
-// TCP 56000 and answers "ConnexionOK", prints what the pad sends over TCP and over UDP 57002,
-// and sends each line typed into it to the pad. With --discovery it also answers the pad's
-// discovery datagram on UDP 56001 with "ipServer_<its address>" (to the pad's UDP 46001).
+// TCP 56000 and answers "ConnexionOK", then sends what the PC edition sends on a join
+// (MasterServer.addClientToServer): "_nJoueur<n>" to every pad, "_Unlocked00" (no level bought)
+// to the new one, then "sceneMenu" to every pad as the PC loads its menu. It prints what the pad
+// sends over TCP and over UDP 57002, and sends each line typed into it to the pads; after
+// "DecoAllDornezaPad" it closes each pad's connection, as MasterServer.disconnectAll does.
+// With --discovery it also answers the pad's discovery datagram on UDP 56001, bound to any
+// address as MasterServer binds it, with "ipServer_<its address>" (to the pad's UDP 46001).
 // It never binds 46001, and binds 56001 only with --discovery: on one machine the phone binds both.
 using System;
 using System.Collections.Generic;
@@ -36,7 +40,7 @@ public static class PadHost
 		Background(() => Receive(fromPad, "udp", null));
 		if (discovery)
 		{
-			var requests = new UdpClient(new IPEndPoint(address, PortDiscovery));
+			var requests = new UdpClient(new IPEndPoint(IPAddress.Any, PortDiscovery));
 			Background(() => Receive(requests, "discovery", msg => Answer(msg, address)));
 		}
 		Print("[padhost] listening on " + address + ": tcp " + PortTcp + ", udp " + PortFromPad + (discovery ? ", discovery udp " + PortDiscovery : ""));
@@ -45,15 +49,10 @@ public static class PadHost
 		while ((line = Console.ReadLine()) != null)
 		{
 			if (line.Length == 0) continue;
-			byte[] data = Encoding.ASCII.GetBytes(line);
-			int sent = 0;
-			lock (pads)
-				foreach (TcpClient pad in pads.ToArray())
-				{
-					try { pad.GetStream().Write(data, 0, data.Length); sent++; }
-					catch (Exception e) { Print("[padhost] send failed: " + e.Message); pads.Remove(pad); }
-				}
+			int sent = Send(null, line);
 			Print(sent > 0 ? "[padhost] sent " + line : "[padhost] no pad connected, not sent: " + line);
+			if (line == "DecoAllDornezaPad")
+				lock (pads) { foreach (TcpClient pad in pads) pad.Close(); pads.Clear(); }
 		}
 		listener.Stop();
 		lock (pads) foreach (TcpClient pad in pads) pad.Close();
@@ -63,6 +62,20 @@ public static class PadHost
 	static void Print(string line)
 	{
 		lock (output) { Console.WriteLine(line); Console.Out.Flush(); }
+	}
+
+	/// <summary>Writes the line to the one pad, or to each pad when null; a pad that cannot be written to is dropped. Returns how many got it.</summary>
+	static int Send(TcpClient one, string line)
+	{
+		byte[] data = Encoding.ASCII.GetBytes(line);
+		int sent = 0;
+		lock (pads)
+			foreach (TcpClient pad in one != null ? new[] { one } : pads.ToArray())
+			{
+				try { pad.GetStream().Write(data, 0, data.Length); sent++; }
+				catch (Exception e) { Print("[padhost] send failed: " + e.Message); pads.Remove(pad); }
+			}
+		return sent;
 	}
 
 	static void Background(ThreadStart run)
@@ -78,11 +91,16 @@ public static class PadHost
 			{
 				TcpClient pad = listener.AcceptTcpClient();
 				pad.NoDelay = true;
-				byte[] ok = Encoding.ASCII.GetBytes("ConnexionOK");
-				pad.GetStream().Write(ok, 0, ok.Length);
-				lock (pads) pads.Add(pad);
+				Send(pad, "ConnexionOK");
+				int n;
+				lock (pads) { pads.Add(pad); n = pads.Count; }
 				Print("[padhost] pad connected from " + pad.Client.RemoteEndPoint);
 				Background(() => ReadPad(pad));
+				Send(null, "_nJoueur" + n);
+				Send(pad, "_Unlocked00");
+				Thread.Sleep(20); // the PC loads its menu, and sends the scene's name, on its next frame
+				Send(null, "sceneMenu");
+				Print("[padhost] sent _nJoueur" + n + ", _Unlocked00, sceneMenu");
 			}
 		}
 		catch (Exception) { }
