@@ -95,6 +95,15 @@ public class PadTests
 		}
 	}
 
+	/// <summary>The phone joins, then the PC starts level 1 and the phone shows its pad screen.</summary>
+	static void JoinAndStartLevel1(Run host, Run phone)
+	{
+		phone.Send(Join);
+		phone.Screen("Boutton_Disconnect");
+		Pc(host, "sceneLevel1");
+		phone.Screen("Background_DornezaPad");
+	}
+
 	/// <summary>A line typed into PadHost, once it is sent and the phone had time to read it alone.</summary>
 	static void Pc(Run host, string line)
 	{
@@ -180,10 +189,7 @@ public class PadTests
 		using (Run host = Run.PadHost())
 		using (Run phone = Run.Phone(PlayerRun.NewDataDir()))
 		{
-			phone.Send(Join);
-			phone.Screen("Boutton_Disconnect");
-			Pc(host, "sceneLevel1");
-			phone.Screen("Background_DornezaPad");
+			JoinAndStartLevel1(host, phone);
 			phone.Send("tilt 0.5\npress 700 300\nwait 0.1\nrelease\nwait 0.1\npress 200 300\nwait 0.1\nrelease\nwait 0.1");
 			host.WaitFor("[udp] accel_0.75_jump__127.0.0.1");
 			host.WaitFor("[udp] accel_0.75_endJump__127.0.0.1");
@@ -218,10 +224,7 @@ public class PadTests
 		using (Run host = Run.PadHost())
 		using (Run phone = Run.Phone(PlayerRun.NewDataDir()))
 		{
-			phone.Send(Join);
-			phone.Screen("Boutton_Disconnect");
-			Pc(host, "sceneLevel1");
-			phone.Screen("Background_DornezaPad");
+			JoinAndStartLevel1(host, phone);
 			Pc(host, "_nbBanane;25;");
 			phone.Screen("label \"25\"");
 			Pc(host, "levelEnded;120;5;999;3;01;");
