@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 
 public class ControlDornezaPad : MonoBehaviour {
@@ -189,7 +190,7 @@ public class ControlDornezaPad : MonoBehaviour {
 			
 			if(isNoRepaintOrIgnore && GUI.Button(rectDisplayRestart, string.Empty, string.Empty))
 			{
-				m_masterClient.sendDataToServer("ResetGame");
+				client.sendDataToServer("ResetGame");
 				_stateGame.setResetShow(false);
 				_stateGame.Pause();
 			}
@@ -218,7 +219,7 @@ public class ControlDornezaPad : MonoBehaviour {
 
 		float valueAccelX = Input.acceleration.x*AccelSensibility.getInstance().getValueAccel()*1.5f;
 		
-		string msg = "accel_"+valueAccelX;
+		string msg = "accel_"+valueAccelX.ToString(CultureInfo.InvariantCulture);
 		
 		int nTouch = Input.touchCount;
 		for(int i=0;i<nTouch;i++)
@@ -228,7 +229,7 @@ public class ControlDornezaPad : MonoBehaviour {
 			{
 				
 				if(rectDisplayPause.Contains(new Vector2(t.position.x, Screen.height-t.position.y)))
-					return;
+					continue;
 					
 				
 			
@@ -256,7 +257,7 @@ public class ControlDornezaPad : MonoBehaviour {
 				}
 			
 			}
-			else if(t.phase == TouchPhase.Ended)
+			else if(t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
 			{
 				
 				

@@ -348,17 +348,20 @@ public class DataPlayer {
 		var textBytes = System.Text.Encoding.UTF8.GetBytes(text);
 		text = System.Convert.ToBase64String(textBytes);
 		// Copies the previous save to profil_old.xml before overwriting. If this write is cut
-		// short, readXML can still recover the last good state.
+		// short, readXML can still recover the last good state, and the next save tries again.
+		try{
 		if(System.IO.File.Exists(Application.persistentDataPath+"/profil.xml")){
 			if(System.IO.File.Exists(Application.persistentDataPath+"/profil_old.xml")){
 				System.IO.File.Delete(Application.persistentDataPath+"/profil_old.xml");
 			}
 			System.IO.File.Copy(Application.persistentDataPath+"/profil.xml",Application.persistentDataPath+"/profil_old.xml");
 		}
-		StreamWriter sw = new StreamWriter(Application.persistentDataPath+"/profil.xml");
+		using(StreamWriter sw = new StreamWriter(Application.persistentDataPath+"/profil.xml")){
 		sw.Write(text);
-		sw.Close();
+		}
+		}finally{
 		isInWriting = false;
+		}
 	}
 
 	public void setBestScoreLvl1(int score){

@@ -9,7 +9,7 @@ public class DesactiveAfterS : MonoBehaviour {
 	
 	/// <summary>
 	/// The flag stops a second timer from starting while one is pending. Deactivating the object
-	/// ends the coroutine, so the flag is reset in the same step.
+	/// ends the coroutine, so the flag is reset whenever the object is disabled.
 	/// </summary>
 	void OnEnable()
 	{
@@ -18,6 +18,11 @@ public class DesactiveAfterS : MonoBehaviour {
 			haveToLaunchCoroutine = false;
 			StartCoroutine("CoroutineDesactiveAfterS");
 		}
+	}
+	
+	void OnDisable()
+	{
+		haveToLaunchCoroutine = true;
 	}
 	
 	IEnumerator CoroutineDesactiveAfterS()

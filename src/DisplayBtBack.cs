@@ -30,12 +30,13 @@ public class DisplayBtBack {
 
 
 	/// <summary>
-	/// Overrides only the stored rect; the GUIButton keeps the rect it got in the constructor.
+	/// Moves the button to the bottom-left corner.
 	/// </summary>
 	public void caleBotLeft(){
 
 		rectDisplayBack.x = 0f;
 		rectDisplayBack.y = Screen.height-rectDisplayBack.height;
+		buttonBackScaleAuto.setRectIfChanged(rectDisplayBack);
 
 	}
 

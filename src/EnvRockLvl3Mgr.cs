@@ -25,8 +25,8 @@ public class EnvRockLvl3Mgr
 		this.objTranslateRock = new GameObject("objTranslateRock");
 		this.objTranslateRock.transform.parent = GameObject.Find("GameObjectTranslateLevel").transform;
 		this.ressourceBlock = Resources.Load(this.prefixe + "/prefab/Models/Objects/level3/Level_3_Environment_Rocks", typeof(GameObject));
-		// Start z values 500, 1100 and 1700 give the 600 spacing that the 1700 jump in UpdateRock
-		// relies on.
+		// Start z values 500, 1100 and 1700 give the 600 spacing that the 1800 jump in UpdateRock
+		// keeps.
 		this.listBlocRock.Add(this.getNewBlock(new Vector3(470f, -315f, 500f)));
 		this.listBlocRock.Add(this.getNewBlock(new Vector3(470f, -315f, 1100f)));
 		this.listBlocRock.Add(this.getNewBlock(new Vector3(470f, -315f, 1700f)));
@@ -34,12 +34,12 @@ public class EnvRockLvl3Mgr
 
 	public void UpdateRock()
 	{
-		// A front block at z = -e jumps to 1700 - e, which is 600 past the block that was last.
+		// A front block at z = -e jumps to 1800 - e, which is 600 past the block that was last.
 		// The list stays ordered front to back. Only one block is recycled per frame.
 		if (this.listBlocRock[0].localPosition.z < 0f)
 		{
 			Transform transform = this.listBlocRock[0];
-			transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + 1700f);
+			transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z + 1800f);
 			transform.localRotation = Quaternion.Euler(0f, (float)this.getRandomAngle(), 0f);
 			this.listBlocRock.RemoveAt(0);
 			this.listBlocRock.Add(transform);

@@ -24,6 +24,7 @@ public class FxPlayer : MonoBehaviour {
 	private AudioSource sourceAudioRunLoop;
 	private AudioSource sourceAudioNoLoop;
 	private bool inPause = false;
+	private bool runLoopWasPlaying = false;
 	private StateGame _stateGame;
 	
 	/// <summary>
@@ -87,13 +88,14 @@ public class FxPlayer : MonoBehaviour {
 
 	/// <summary>
 	/// A toggle: each pause message flips the state. Two pauses sent in a row would therefore
-	/// resume the sound.
+	/// resume the sound, if it was playing when the first came.
 	/// </summary>
 	private void OnPauseGame() {
 		this.inPause = !this.inPause;
 		if(this.inPause)  {
+			this.runLoopWasPlaying = this.sourceAudioRunLoop.isPlaying;
 			this.sourceAudioRunLoop.Pause();
-		}else {
+		}else if(this.runLoopWasPlaying) {
 			this.sourceAudioRunLoop.Play();
 		}
 	}

@@ -631,9 +631,9 @@ public class GUILevel{
         // The notice starts just above the top edge and is centred horizontally at the scaled
         // texture size.
         rectAchievment = new Rect((Screen.width) * 0.5f - ((textureAchievmentDone.width * m_ratio.getCoeff()) * 0.5f), -textureAchievmentDone.height * m_ratio.getCoeff(), textureAchievmentDone.width * m_ratio.getCoeff(), textureAchievmentDone.height * m_ratio.getCoeff());
-        rectAchievmentLocal = new Rect(rectAchievment.x+40, rectAchievment.y+4, rectAchievment.width, sizetextTitle.y);
-
         sizetextTitle = m_styleLabelBackAchievment.CalcSize(new GUIContent(_currentAchievmentSuccess.getTitle()));
+
+        rectAchievmentLocal = new Rect(rectAchievment.x+40, rectAchievment.y+4, rectAchievment.width, sizetextTitle.y);
     }
 
     public void UpdateInfo()

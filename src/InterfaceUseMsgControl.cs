@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Net.Sockets;
 using UnityEngine;
 
@@ -70,6 +71,10 @@ public class InterfaceUseMsgControl : InterfaceUseMessage {
 			{
 				_stateGame.loadLevelNextUpdate("sceneOption");
 			}
+			else if(msg.IndexOf("sceneMenuBuyCoins",StringComparison.OrdinalIgnoreCase) != -1)
+			{
+				_stateGame.loadLevelNextUpdate("sceneMenuBuyCoins");
+			}
 			else if(msg.IndexOf("sceneMenu",StringComparison.OrdinalIgnoreCase) != -1)
 			{
 				_stateGame.loadLevelNextUpdate("sceneMenu");
@@ -77,10 +82,6 @@ public class InterfaceUseMsgControl : InterfaceUseMessage {
 			else if(msg.IndexOf("sceneStore",StringComparison.OrdinalIgnoreCase) != -1)
 			{
 				_stateGame.loadLevelNextUpdate("sceneStore");
-			}
-			else if(msg.IndexOf("sceneMenuBuyCoins",StringComparison.OrdinalIgnoreCase) != -1)
-			{
-				_stateGame.loadLevelNextUpdate("sceneMenuBuyCoins");
 			}
 			else if(msg.IndexOf("sceneChoosePersoMulti",StringComparison.OrdinalIgnoreCase) != -1)
 			{
@@ -154,6 +155,8 @@ public class InterfaceUseMsgControl : InterfaceUseMessage {
 			int beginIndex = msg.IndexOf("accel_",StringComparison.OrdinalIgnoreCase);
 			if(beginIndex != -1)
 				beginIndex += ("accel_").Length;
+			else
+				return;
 				
 			msg=msg.Substring(beginIndex);
 		
@@ -161,16 +164,16 @@ public class InterfaceUseMsgControl : InterfaceUseMessage {
 			if(index == -1)
 			{	
 				if(j1)
-					valueAccelYJ1 = float.Parse(msg);
+					valueAccelYJ1 = float.Parse(msg, CultureInfo.InvariantCulture);
 				else
-					valueAccelYJ2 = float.Parse(msg);
+					valueAccelYJ2 = float.Parse(msg, CultureInfo.InvariantCulture);
 			}
 			else
 			{	
 				if(j1)
-					valueAccelYJ1 = float.Parse(msg.Substring(0,index));
+					valueAccelYJ1 = float.Parse(msg.Substring(0,index), CultureInfo.InvariantCulture);
 				else
-					valueAccelYJ2 = float.Parse(msg.Substring(0,index));
+					valueAccelYJ2 = float.Parse(msg.Substring(0,index), CultureInfo.InvariantCulture);
 			}
 		
 		

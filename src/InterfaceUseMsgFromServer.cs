@@ -125,7 +125,7 @@ public class InterfaceUseMsgFromServer : InterfaceUseMessage {
 			string bonus = "0";
 			string score = "0";
 			string xp = "0";
-			msg = msg.Substring ("levelEnded;".Length);
+			msg = msg.Substring (indexLevelEnded + "levelEnded;".Length);
 			int indPoint = msg.IndexOf (";", System.StringComparison.OrdinalIgnoreCase);
 			if(indPoint != -1) {
 				dist = msg.Substring (0, indPoint);

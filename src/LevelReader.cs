@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using UnityEngine;
@@ -60,31 +61,31 @@ public class LevelReader
 					{
 						if (childNodes3[k].Name == "position")
 						{
-							// float.Parse follows the current culture's decimal separator.
-							float x = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value);
-							float y = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value);
-							float z = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value);
+							// The level files write decimals with a point, whatever the device's culture.
+							float x = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+							float y = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+							float z = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
 							position = new Vector3(x, y, z);
 						}
 						else if (childNodes3[k].Name == "rotation")
 						{
-							float x2 = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value);
-							float y2 = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value);
-							float z2 = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value);
+							float x2 = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+							float y2 = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+							float z2 = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
 							rotation = new Vector3(x2, y2, z2);
 						}
 						else if (childNodes3[k].Name == "scale")
 						{
-							float x3 = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value);
-							float y3 = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value);
-							float z3 = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value);
+							float x3 = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+							float y3 = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+							float z3 = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
 							scale = new Vector3(x3, y3, z3);
 						}
 						else if (childNodes3[k].Name == "animation")
 						{
-							float x4 = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value);
-							float y4 = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value);
-							float z4 = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value);
+							float x4 = float.Parse(childNodes3[k].Attributes.GetNamedItem("x").Value, CultureInfo.InvariantCulture);
+							float y4 = float.Parse(childNodes3[k].Attributes.GetNamedItem("y").Value, CultureInfo.InvariantCulture);
+							float z4 = float.Parse(childNodes3[k].Attributes.GetNamedItem("z").Value, CultureInfo.InvariantCulture);
 							animation = new Vector3(x4, y4, z4);
 						}
 					}

@@ -56,7 +56,7 @@ public class LevelReaderMgr : MonoBehaviour
 		DataLevel component2 = gameObject4.GetComponent<DataLevel>();
 		if (component2)
 		{
-			UnityEngine.Object.Destroy(component2);
+			UnityEngine.Object.DestroyImmediate(component2);
 		}
 		gameObject4.transform.position = Vector3.zero;
 		gameObject4.AddComponent<DataLevel>();

@@ -230,8 +230,8 @@ public class MasterClient : MonoBehaviour {
 				m_client.NoDelay = true;
 				NetworkStream stream = m_client.GetStream();
 				byte[] buffer = new byte[128];
-				stream.Read(buffer, 0, 128);
-				string answer = Encoding.ASCII.GetString(buffer, 0, buffer.Length);
+				int length = stream.Read(buffer, 0, 128);
+				string answer = Encoding.ASCII.GetString(buffer, 0, length);
 				
 				if(answer.IndexOf(IdentificationServer.ConnexionOK, StringComparison.OrdinalIgnoreCase) != -1)
 				{

@@ -110,8 +110,17 @@ public class IdentificationServer
                 //Envoi connexion bien recue
                 Byte[] dataByte = System.Text.Encoding.ASCII.GetBytes(ConnexionOK);
 
-                client.GetStream().Write(dataByte, 0, dataByte.Length);
-                client.GetStream().Flush();
+                try
+                {
+                    client.GetStream().Write(dataByte, 0, dataByte.Length);
+                    client.GetStream().Flush();
+                }
+                catch (Exception e)
+                {
+                    Debug.Log("ThreadReceiveData Exception ! " + e.Message);
+                    client.Close();
+                    continue;
+                }
 
                 _refMasterServer.addClientToServer(client);
             }
@@ -163,7 +172,8 @@ public class MasterServer : MonoBehaviour
 
     void Awake()
     {
-        Destroy(gameObject);
+        if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
+            Destroy(gameObject);
         Debug.Log("Awake MasterServer!");
         localIP = Network.player.ipAddress;
         Debug.Log(localIP);
@@ -192,6 +202,7 @@ public class MasterServer : MonoBehaviour
     public void disconnectAll()
     {
         sendDataToAllClient("DecoAllDornezaPad");
+        lock (m_listIpClient)
         for (int i = 0; i < m_listIpClient.Count; i++)
         {
             m_listIpClient[i].Stop();
@@ -285,11 +296,12 @@ public class MasterServer : MonoBehaviour
             int recLen = socketReceiveDataFromMobile.ReceiveFrom(recBuf, ref ep);
             string msg = Encoding.ASCII.GetString(recBuf, 0, recLen);
             bool estJ1 = true;
+            lock (m_listIpClient)
             if (m_listIpClient.Count == 2)
             {
                 for (int i = 0; i < m_listIpClient.Count; i++)
                 {
-					if (msg.IndexOf(m_listIpClient[i].ip, System.StringComparison.OrdinalIgnoreCase) != -1)
+					if (msg.EndsWith("_" + m_listIpClient[i].ip, System.StringComparison.OrdinalIgnoreCase))
                     {
                         if (i == 0)
                             estJ1 = true;
@@ -327,6 +339,7 @@ public class MasterServer : MonoBehaviour
         {
             int bytesRead = 0;
             bool estJ1 = false; ;
+            lock (m_listIpClient)
             for (int i = 0; i < m_listIpClient.Count; i++)
             {
                 if (m_listIpClient[i].m_client == tcpClient)
@@ -371,6 +384,7 @@ public class MasterServer : MonoBehaviour
 
     private void removeClient(TcpClient client)
     {
+        lock (m_listIpClient)
         for (int i = 0; i < m_listIpClient.Count; i++)
         {
             if (client == m_listIpClient[i].m_client)
@@ -392,6 +406,7 @@ public class MasterServer : MonoBehaviour
         Debug.Log("Client connecté : ");
         Thread thread = new Thread(new ParameterizedThreadStart(ReceiveDataFromMobileTCP));
         InfoClient infoClient = new InfoClient(client, thread);
+        lock (m_listIpClient)
         m_listIpClient.Add(infoClient);
         listThreadReception.Add(thread);
         thread.IsBackground = true;
@@ -403,6 +418,7 @@ public class MasterServer : MonoBehaviour
     }
 
     public void sendStateLevelToAllClient() {
+        lock (m_listIpClient)
         foreach (InfoClient info in m_listIpClient) {
             sendStateLevelToClient (info.m_client);
         }
@@ -444,6 +460,7 @@ public class MasterServer : MonoBehaviour
     //Envoi de message à tous les clients
     public void sendDataToAllClient(string msg)
     {
+        lock (m_listIpClient)
         foreach (InfoClient client in m_listIpClient)
         {
             sendDataToClient(client.m_client, msg);

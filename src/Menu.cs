@@ -201,7 +201,7 @@ public class Menu : MonoBehaviour
         // Create the bt pad
         _buttonPadHost = new GUIButton(null, m_texturePad, rectDisplayPad, isPC, m_masterClient, _stateGame);
         // Create the bt disconnect
-        _buttonDisconnect = new GUIButton(null, m_textureDisconnect, rectDisplayPad, isPC, m_masterClient, _stateGame);
+        _buttonDisconnect = new GUIButton(null, m_textureDisconnect, m_textureDisconnect == null ? rectDisplayPad : new Rect(m_positionBtDisconnect.x, m_positionBtDisconnect.y, m_textureDisconnect.width * coeff, m_textureDisconnect.height * coeff), isPC, m_masterClient, _stateGame);
 
         // Screen
         rectAllScreen = new Rect(0, 0, screenWidth, screenHeight);

@@ -310,7 +310,7 @@ public class MenuChoosePersoMulti : MonoBehaviour {
 
 		// On a device the back action tells the server to go to sceneMenu and changes the scene
 		// locally only if that send returns false. The host always changes the scene itself.
-		if (_btBack.display() || Input.GetKeyDown(KeyCode.Escape)) {
+		if (_btBack.display() || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint)) {
 				bool wasConnect=false;
 				if(!isPC){
 					wasConnect=m_masterClient.sendDataToServer("sceneMenu");

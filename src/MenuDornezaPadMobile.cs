@@ -351,9 +351,8 @@ public class MenuDornezaPadMobile : MonoBehaviour {
 
 		}
 
-		// The timer advances once per OnGUI event, not once per frame, so timeouts depend on how
-		// many GUI events occur.
-		if (isDetecting) {
+		// The timer advances once per frame, on the Repaint event.
+		if (isDetecting && Event.current.type == EventType.Repaint) {
 			timer += Time.deltaTime;
 		}
 

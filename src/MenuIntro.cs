@@ -67,6 +67,8 @@ musicIsPlayed = true;
 			_stateGame.endIntro();
 			return;
 		}
+if(Event.current.type != EventType.Repaint)
+return;
 if(_step==-1) {
 GUI.color = Color.black;
 GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), rectBlack);
@@ -85,7 +87,7 @@ GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), rectBlack);
 GUI.color = Color.white;
 GUI.DrawTexture(rectImg1, _imgIntro1);
 rectImg1.x -= incrBySecImg1 * Time.deltaTime;
-if(rectImg1.x<posXFinalImg1) {
+if(rectImg1.x<=posXFinalImg1) {
 _step = 1;
 _currentTime = 0;
 }

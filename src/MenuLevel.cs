@@ -132,7 +132,7 @@ public class MenuLevel : MonoBehaviour {
 		_textureFB = referenceTexture.getTexture(prefixe+"/ImgGUI/Boutton_Facebook");
 		_rectFB = new Rect(
 			Screen.width*0.8802083f-_textureFB.width*coeff*0.5f
-			,Screen.height*0.875f-_textureFB.width*coeff*0.5f
+			,Screen.height*0.875f-_textureFB.height*coeff*0.5f
 			,_textureFB.width*coeff
 			,_textureFB.height*coeff);
 
@@ -366,6 +366,19 @@ public class MenuLevel : MonoBehaviour {
 		}
 	}
 
+	// Rect is a struct: a slide that ends sets the level's own rect, not a copy.
+	private void setRectDisplayLevel(int id, Rect rect){
+		if(id == 0){
+			rectDisplayLevel1 = rect;
+		}else if(id == 1){
+			rectDisplayLevel2 = rect;
+		}else if(id == 2){
+			rectDisplayLevel3 = rect;
+		}else{
+			rectDisplayLevel0 = rect;
+		}
+	}
+
 	void OnGUI(){
 		if (!displayGUI) {
 			return;
@@ -436,7 +449,7 @@ public class MenuLevel : MonoBehaviour {
 		
 		checkPriceLvl2_3();
 
-		if(moveItem){
+		if(moveItem && Event.current.type == EventType.Repaint){
 			float speed = 600*Time.deltaTime;
 			
 			if(toLeft){
@@ -473,6 +486,8 @@ public class MenuLevel : MonoBehaviour {
 				if(rectA.x<=Screen.width*0.5f-rectA.width*0.5f){
 					rectA.x = Screen.width*0.5f-rectA.width*0.5f;
 					rectC.x = -rectC.width;
+					setRectDisplayLevel(indiceCurrent, rectA);
+					setRectDisplayLevel(idDeplace, rectC);
 					moveItem = false;
 				}
 			}else{
@@ -509,6 +524,8 @@ public class MenuLevel : MonoBehaviour {
 				if(rectA.x>Screen.width*0.5f-rectA.width*0.5f){
 					rectA.x = Screen.width*0.5f-rectA.width*0.5f;
 					rectC.x = Screen.width;
+					setRectDisplayLevel(indiceCurrent, rectA);
+					setRectDisplayLevel(idDeplace, rectC);
 					moveItem = false;
 				}
 				
@@ -657,7 +674,7 @@ public class MenuLevel : MonoBehaviour {
 			
 			//Stat
 			if(!_stateGame.has2Player()){ 
-				if(GUI.Button (rectDisplayStat,"","")){
+				if(GUI.Button (rectDisplayStat,"","") && !moveItem){
 					_stateGame.setLastLevel("sceneLevel3");
 					_stateGame.loadLevel("sceneMenuStat");
 					return;
@@ -808,7 +825,7 @@ public class MenuLevel : MonoBehaviour {
 					,textureNoEnoughBanane.height*coeffResolut);
 			}
 			GUI.DrawTexture(rectNoEnoughBanane,textureNoEnoughBanane);
-			timeCurrentDisplayNoEnough+=Time.deltaTime;
+			if(Event.current.type == EventType.Repaint) timeCurrentDisplayNoEnough+=Time.deltaTime;
 			if(timeCurrentDisplayNoEnough>maxTimeDisplayNoEnough){
 				displayNoEnough = false;
 			}
@@ -817,9 +834,9 @@ public class MenuLevel : MonoBehaviour {
 		// Facebook
 		if(!DataPlayer.Instance.fbClicked()){
 
-			if(indiceCurrent != 0 && _rectFB.y < Screen.height){
+			if(indiceCurrent != 0 && _rectFB.y < Screen.height && Event.current.type == EventType.Repaint){
 				_rectFB = new Rect(_rectFB.x,_rectFB.y+130f*Time.deltaTime,_rectFB.width,_rectFB.height);
-			} else if(indiceCurrent == 0 && _rectFB.y > _posYDisplayFB){
+			} else if(indiceCurrent == 0 && _rectFB.y > _posYDisplayFB && Event.current.type == EventType.Repaint){
 				_rectFB = new Rect(_rectFB.x,_rectFB.y-130f*Time.deltaTime,_rectFB.width,_rectFB.height);
 				if(_rectFB.y<_posYDisplayFB){
 					_rectFB = new Rect(_rectFB.x,_posYDisplayFB,_rectFB.width,_rectFB.height);

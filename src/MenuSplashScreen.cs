@@ -81,8 +81,8 @@ public class MenuSplashScreen : MonoBehaviour
                 return;
             }
             GUI.DrawTexture(new Rect(Screen.width/2 - _splashScreenGarvitia.width/2, Screen.height/2 - _splashScreenGarvitia.height/2, _splashScreenGarvitia.width, _splashScreenGarvitia.height), _splashScreenGarvitia);
-            // The timer advances inside OnGUI, and after more than 4 s it switches to the second
-            // image with a fresh timer.
+            // The timer advances once per frame, on the Repaint event, and after more than 4 s it
+            // switches to the second image with a fresh timer.
             if (timeBeginSplashScreen > timeEndSplashScreenGarvitia)
             {
                 splashScreenGarvitiaDisplayed = true;
@@ -90,7 +90,7 @@ public class MenuSplashScreen : MonoBehaviour
                 return;
             }
 
-            timeBeginSplashScreen += Time.deltaTime;
+            if (Event.current.type == EventType.Repaint) timeBeginSplashScreen += Time.deltaTime;
             return;
         }       
             // A skip during the second phase ends the sequence immediately, and
@@ -116,7 +116,7 @@ public class MenuSplashScreen : MonoBehaviour
                 splashScreenDisplayed();
             }
 
-            timeBeginSplashScreen += Time.deltaTime;
+            if (Event.current.type == EventType.Repaint) timeBeginSplashScreen += Time.deltaTime;
       
     }
     #endregion

@@ -47,7 +47,7 @@ public class MenuStats : MonoBehaviour
 	private Texture m_textureAchievmentToDo;
 	private Texture m_textureAchievmentDone;
 
-	private int nbAchievement = 15;
+	private int nbAchievement = 0;
 	private float posYBaseAchievement = 0;
 	private float posXAchievement;
 	private Vector2 sizeOneAchievement;
@@ -254,8 +254,8 @@ public class MenuStats : MonoBehaviour
 
 		// The scroll limit leaves about 3.5 rows visible at the end. For example, 15 achievements
 		// with 100px rows and 5px spacing give (15 - 3.5) * 105 = 1207.5. With fewer than 4
-		// achievements the value is negative.
-		borneMaxDrag = (nbAchievement - 3.5f) * (sizeOneAchievement.y + espaceBetweenAchievement);
+		// achievements the list does not scroll.
+		borneMaxDrag = Mathf.Max(0f, (nbAchievement - 3.5f) * (sizeOneAchievement.y + espaceBetweenAchievement));
 
 
 		// The texte2 and texte8 positions are fractions of the stats sign rect, so this must run
@@ -316,8 +316,7 @@ public class MenuStats : MonoBehaviour
 					posYClickOnMask = Input.mousePosition.y;
 
 					// Keeps posYBaseAchievement in [-borneMaxDrag, 0], where 0 puts the first row
-					// at the top. The lower clamp runs last, so a negative borneMaxDrag pushes the
-					// list down by that amount.
+					// at the top.
 					if (posYBaseAchievement > 0) {
 						posYBaseAchievement = 0;
 					}

@@ -364,7 +364,7 @@ public class MenuStore : MonoBehaviour
         }
 
         // Button BACK
-        if (_dBtBack.display() || Input.GetKeyDown(KeyCode.Escape))
+        if (_dBtBack.display() || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint))
         {
             bool resultLoadScene = false;
             if (!isPC)
@@ -485,11 +485,12 @@ public class MenuStore : MonoBehaviour
                         itemMgr.getItem(indiceCurrent).setIsBought(true, true, indiceCurrent);
 
                         // The first purchase also picks that item as the player and loads a scene.
-                        // sceneToLoad is assigned only when the tutorial is not done.
+                        // It is the level menu, or level 0 when the tutorial is not done.
                         if (displayJustJukyJukette)
                         {
                             ChoixPlayer.PLAYER_1 = ChoixPlayer.titlePersoToID(itemMgr.getItem(indiceCurrent).getTitle());
                             loadScene = true;
+                            sceneToLoad = "sceneMenuLevel";
                             
                             // FirstRun!!!!!
                             if (!DataPlayer.Instance.getTutoIsDone())
@@ -516,9 +517,8 @@ public class MenuStore : MonoBehaviour
 
             GUI.DrawTexture(rectNoEnoughBanane, textureNoEnoughBanane);
 
-            // Counted in OnGUI, which runs several times per frame, so the popup closes in less
-            // than the nominal 5 seconds.
-            timeCurrentDisplayNoEnough += Time.deltaTime;
+            // Counted once per frame, on the Repaint event.
+            if (Event.current.type == EventType.Repaint) timeCurrentDisplayNoEnough += Time.deltaTime;
             if (timeCurrentDisplayNoEnough > maxTimeDisplayNoEnough)
             {
                 displayNoEnough = false;

@@ -136,7 +136,7 @@ public class MovementClavier : MonoBehaviour {
 					if(!this.componentPlayer.getIsGround()) {
 						newTranslate *= this.componentPlayer.airModifier;
 					}
-					this.transform.Translate(newTranslate);
+					this.transform.Translate(newTranslate, Space.World);
 				}
 			}else {
 				this.speedHControle = 0;

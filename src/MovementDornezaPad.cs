@@ -133,7 +133,7 @@ public class MovementDornezaPad : MonoBehaviour {
 					if(!this.componentPlayer.getIsGround()) {
 						newTranslate *= this.componentPlayer.airModifier;
 					}
-					this.myTransform.Translate(newTranslate);
+					this.myTransform.Translate(newTranslate, Space.World);
 				}
 			}
 		}

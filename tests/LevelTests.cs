@@ -72,9 +72,9 @@ public class LevelTests
 	const string ToLevelMenu = ToTutorial + "wait 1\n", Right = "click 800 180\nwait 1.2\n", PlayShown = "click 480 400\n";
 	const string ToLevel1 = ToLevelMenu + PlayShown + "wait 0.367\n";
 
-	static string Run(string commands, string dataDir = null)
+	static string Run(string commands, string dataDir = null, string lang = null)
 	{
-		return PlayerRun.Run(commands, dataDir ?? Profiles.NewDataDir(true));
+		return PlayerRun.Run(commands, dataDir ?? Profiles.NewDataDir(true), "", lang);
 	}
 
 	/// <summary>The value of the HUD text at the given position (distance x,147; score x,20; bananas 9,77; lives 11,566).
@@ -94,7 +94,8 @@ public class LevelTests
 	[Fact]
 	public void LevelRunsWithItsHudZonesSpeedStepAnd2DZones()
 	{
-		string output = Run(ToLevel1 + "wait 1\nscreen\nwait 1\nscreen\nwait 50");
+		// on a phone whose language writes decimals with a comma
+		string output = Run(ToLevel1 + "wait 1\nscreen\nwait 1\nscreen\nwait 50", lang: "fr_FR.UTF-8");
 		string[] screens = PlayerRun.Screens(output);
 		Assert.Contains("[scene] sceneLevel1", output);
 		foreach (string hud in new[] { "uitext \"Distance\"", "uitext \"Score\"", "sprite \"HUD_Life.png\"", "sprite \"HUD_Banane.png\"", "sprite \"Boutton_Pause.png\"" })
@@ -227,6 +228,11 @@ public class LevelTests
 		Assert.Contains("Sign_Pause", s[3]);
 		Assert.Matches("\\[scene\\] sceneLoadingMenu\\s+\\[scene\\] sceneLevel1", output);
 		Assert.Contains("[scene] sceneMenu", Run(ToLevel1 + "wait 1\nkey Escape\nwait 0.5\nclick 480 200\nwait 0.5").Substring(200));
+
+		// a pause taken in a jump: the run sound comes back on landing, not on resuming
+		s = Run(ToLevel1 + "wait 1\npress 700 300\nwait 0.1\nrelease\nkey Escape\nwait 0.5\nscreen\nclick 480 550\nwait 0.1\nscreen\nwait 1.5\nscreen").Split(new[] { "[screen]" }, StringSplitOptions.None);
+		Assert.DoesNotContain("play FX_Run_Loop", s[1]);
+		Assert.Contains("play FX_Run_Loop", s[2]);
 	}
 
 	[Fact]

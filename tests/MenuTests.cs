@@ -233,6 +233,15 @@ public class MenuRuleTests
 		read = InProcessGame.Profile(dir);
 		Assert.Equal(1234, read.getBestScoreLvl1());
 		Assert.True(read.fbClicked());
+
+		// a save that fails (a folder stands where profil.xml goes) does not stop the saves after it
+		string file = Path.Combine(dir, "profil.xml");
+		File.Delete(file);
+		Directory.CreateDirectory(file);
+		InProcessGame.InDataDir(dir, () => Assert.ThrowsAny<System.Exception>(() => read.incrBanane(1)));
+		Directory.Delete(file);
+		InProcessGame.InDataDir(dir, () => read.incrBanane(1));
+		Assert.Equal(20000 - 1500 + 1000 + 2, InProcessGame.Profile(dir).getNbBanane());
 	}
 
 	[Fact]

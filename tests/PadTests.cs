@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -27,7 +28,7 @@ public class PadTests
 		readonly Process process;
 		readonly StringBuilder output = new StringBuilder();
 
-		Run(string exe, string args, string netns)
+		Run(string exe, string args, string netns, string lang = null)
 		{
 			string mono = "mono \"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, exe) + "\" " + args;
 			string[] cmd = netns == null ? mono.Split(new[] { ' ' }, 2) : new[] { "ip", "netns exec " + netns + " " + mono };
@@ -35,6 +36,7 @@ public class PadTests
 			{
 				RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
 			} };
+			if (lang != null) process.StartInfo.EnvironmentVariables["LANG"] = lang;
 			DataReceivedEventHandler add = (s, e) => { if (e.Data != null) lock (output) output.AppendLine(e.Data); };
 			process.OutputDataReceived += add;
 			process.ErrorDataReceived += add;
@@ -43,9 +45,9 @@ public class PadTests
 			process.BeginErrorReadLine();
 		}
 
-		public static Run Phone(string data, string args = "--broadcast 127.0.0.1", string netns = null)
+		public static Run Phone(string data, string args = "--broadcast 127.0.0.1", string netns = null, string lang = null)
 		{
-			return new Run("Player.exe", "--seed 1 --data \"" + data + "\" " + args, netns);
+			return new Run("Player.exe", "--seed 1 --data \"" + data + "\" " + args, netns, lang);
 		}
 
 		public static Run PadHost(string args = "", string netns = null)
@@ -120,7 +122,8 @@ public class PadTests
 		using (Run host = Run.PadHost())
 		using (Run phone = Run.Phone(data))
 		{
-			phone.Send(ToAddressField);
+			phone.Send(ToAddressField.Replace("wait 3", "wait 1.5\nscreen"));
+			Assert.DoesNotContain("Please write down", phone.WaitFor("[end screen]")); // discovery waits 2 s
 			string field = phone.Screen("textfield");
 			Assert.Contains("label \"Please write down your computer's\"", field);
 			Assert.Contains("textfield \"\"", field);
@@ -174,7 +177,7 @@ public class PadTests
 			Pc(host, "fxON");
 			Pc(host, "musicOFF");
 			mark = phone.Mark;
-			phone.Send("click 800 165\nwait 1");
+			phone.Send("click 800 100\nwait 1"); // Disconnect, above where Pad is
 			host.WaitFor("[padhost] pad disconnected");
 			phone.Screen("Boutton_Pad");
 			string after = phone.Output.Substring(mark);
@@ -187,7 +190,7 @@ public class PadTests
 	public void PadScreenSendsTouchesTiltAndPause()
 	{
 		using (Run host = Run.PadHost())
-		using (Run phone = Run.Phone(PlayerRun.NewDataDir()))
+		using (Run phone = Run.Phone(PlayerRun.NewDataDir(), lang: "fr_FR.UTF-8"))
 		{
 			JoinAndStartLevel1(host, phone);
 			phone.Send("tilt 0.5\npress 700 300\nwait 0.1\nrelease\nwait 0.1\npress 200 300\nwait 0.1\nrelease\nwait 0.1");
@@ -227,7 +230,7 @@ public class PadTests
 			JoinAndStartLevel1(host, phone);
 			Pc(host, "_nbBanane;25;");
 			phone.Screen("label \"25\"");
-			Pc(host, "levelEnded;120;5;999;3;01;");
+			Pc(host, "_nbBanane;25;levelEnded;120;5;999;3;01;"); // the count and the end may come in one read
 			string end = phone.Screen("Sign_EndLevel");
 			foreach (string label in new[] { "Distance:120", "Bananaz:25", "Bonus:5", "999", "30025" }) Assert.Contains("label \"" + label + "\"", end);
 			Pc(host, "sceneMenu");
@@ -309,6 +312,8 @@ public class PadTests
 			Assert.Equal(3, state.getCurrentLevelDornezaPad());
 			Assert.Equal("sceneDornezaPad", next("sceneLevel0"));
 			Assert.Equal(1, state.getCurrentLevelDornezaPad());
+			new InterfaceUseMsgControl(state).UseMessageNetwork("sceneMenuBuyCoins");
+			Assert.Equal("sceneMenuBuyCoins", Field<string>(state, "levelToLoadNextUpdate"));
 
 			messages.UseMessageNetwork("fxOFF");
 			Assert.False(state.getFx());
@@ -343,7 +348,11 @@ public class PadTests
 				Assert.Equal("accel_0.75_jump__127.0.0.1", datagram);
 
 				var control = new InterfaceUseMsgControl(null);
-				control.UseMessageNetwork(datagram);
+				control.UseMessageNetwork(""); // what the PC's TCP thread hands on when a pad leaves
+				CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+				Thread.CurrentThread.CurrentCulture = new CultureInfo("fr-FR");
+				try { control.UseMessageNetwork(datagram); }
+				finally { Thread.CurrentThread.CurrentCulture = culture; }
 				Assert.Equal(0.75f, control.getValueAccelYJ1());
 				Assert.True(control.getBeginPressJumpJ1());
 				Assert.False(control.getAttackAndZeroJ1());

@@ -24,13 +24,15 @@ public static class PlayerRun
 	/// <summary>Commands that skip the splash and the intro and wait on the main menu, with a tap on no button to close the ad of a first visit.</summary>
 	public const string ToMenu = "wait 0.2\nclick 480 320\nwait 0.2\nclick 480 320\nwait 0.5\nclick 480 320\nwait 0.2\n";
 
-	public static string Run(string commands, string dataDir = null, string extraArgs = "")
+	/// <summary>Runs the commands; lang, if given, is the LANG of the Player's process (the device's language).</summary>
+	public static string Run(string commands, string dataDir = null, string extraArgs = "", string lang = null)
 	{
 		string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Player.exe");
 		var info = new ProcessStartInfo("mono", "\"" + exe + "\" --fast --seed 1 --data \"" + (dataDir ?? NewDataDir()) + "\" " + extraArgs)
 		{
 			RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
 		};
+		if (lang != null) info.EnvironmentVariables["LANG"] = lang;
 		using (Process p = Process.Start(info))
 		{
 			Task<string> output = p.StandardOutput.ReadToEndAsync();

@@ -22,7 +22,9 @@ public class StartTests
 		Assert.Contains("[sound] play FenraNia", output);
 		Assert.Contains("Intro_1", PlayerRun.Screens(output)[0]);
 
-		Assert.Contains("Intro_1", PlayerRun.Screens(PlayerRun.Run("wait 4.5\nscreen"))[0]);
+		screens = PlayerRun.Screens(PlayerRun.Run("wait 7.5\nscreen\nwait 1\nscreen"));
+		Assert.Contains("Splash_2_DornezaTeam", screens[0]);
+		Assert.Contains("Intro_1", screens[1]);
 	}
 
 	[Fact]
@@ -34,7 +36,7 @@ public class StartTests
 		Assert.True(X(screens[1], "Intro_1") < X(screens[0], "Intro_1"), "the first intro image slides left");
 		Assert.StartsWith("sceneMenu", screens[2]);
 
-		Assert.Contains("[scene] sceneMenu", PlayerRun.Run("click 480 320\nwait 8"));
+		Assert.Contains("[scene] sceneMenu", PlayerRun.Run("click 480 320\nwait 14"));
 	}
 
 	[Theory]

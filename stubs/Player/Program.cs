@@ -34,8 +34,6 @@ public static class Program
 				default: Console.Error.WriteLine("usage: Player.exe [--data DIR] [--fast] [--seed N] [--address IP] [--broadcast IP]"); return 2;
 			}
 		}
-		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-		Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 		Directory.CreateDirectory(data);
 		Application.persistentDataPath = Path.GetFullPath(data);
 		Resources.root = FindResources();

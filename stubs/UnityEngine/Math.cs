@@ -158,5 +158,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
 	}
 }
