@@ -223,7 +223,7 @@ public class Menu : MonoBehaviour
         {
             return;
         }
-        else if (timecurrentToInput < timeMaxToInput)
+        else if (timecurrentToInput < timeMaxToInput && Event.current.type == EventType.Repaint)
         {
             timecurrentToInput += Time.deltaTime;
         }

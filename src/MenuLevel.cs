@@ -390,7 +390,7 @@ public class MenuLevel : MonoBehaviour {
 		if(drawNotGUI && timecurrentToInput<timeMaxToInput){
 			return;
 		}else{
-			if(timecurrentToInput<timeMaxToInput){timecurrentToInput+=Time.deltaTime;}
+			if(timecurrentToInput<timeMaxToInput && Event.current.type == EventType.Repaint){timecurrentToInput+=Time.deltaTime;}
 		}
 
 		// Clic sur le boutton FB
