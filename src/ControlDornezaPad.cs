@@ -66,10 +66,10 @@ public class ControlDornezaPad : MonoBehaviour {
 		GameObject.Find("GameObjectTransformCamera/Main Camera").GetComponent<SoundMgr>().StopMusicMenu();
 		
 		prefixe = "HIGH";
+		m_masterClient = GameObject.Find("GameObjectClientPad").GetComponent<MasterClient>();
 		if(Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			prefixe = "LOW";
-			m_masterClient = GameObject.Find("GameObjectClientPad").GetComponent<MasterClient>();
 			
 		}
 
@@ -190,7 +190,7 @@ public class ControlDornezaPad : MonoBehaviour {
 			
 			if(isNoRepaintOrIgnore && GUI.Button(rectDisplayRestart, string.Empty, string.Empty))
 			{
-				client.sendDataToServer("ResetGame");
+				m_masterClient.sendDataToServer("ResetGame");
 				_stateGame.setResetShow(false);
 				_stateGame.Pause();
 			}
